@@ -1,0 +1,11 @@
+using TMPro;
+using UnityEngine;
+public class GuestNeedsBubbleItem : BubbleItem
+{
+    //状态图标
+
+	public void SetItem(FoodMaterialType type)
+	{
+
+    }
+}

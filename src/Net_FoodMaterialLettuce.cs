@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Net_FoodMaterialLettuce : Net_BaseFoodMaterial
+{
+
+    public override void InitFoodMaterial()
+    {
+        // Type is set before the base call, which loads the config for it.
+        _FoodMaterialType = FoodMaterialType.Lettuce;
+
+        base.InitFoodMaterial();
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Net_FoodMaterialShortcake : Net_BaseFoodMaterial
+{
+
+    public override void InitFoodMaterial()
+    {
+        // Type is set before the base call, which loads the config for it.
+        _FoodMaterialType = FoodMaterialType.Shortcake;
+        base.InitFoodMaterial();
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using DG.Tweening;
+
+class baseNpc
+{
+    public baseNpc()
+    {
+    }
+}

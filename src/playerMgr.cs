@@ -1,0 +1,71 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+class playerMgr
+{
+    static playerMgr g_itemData;
+
+    public static playerMgr getMe()
+    {
+        if (g_itemData == null) {
+            g_itemData = new playerMgr();
+        }
+
+        return g_itemData;
+    }
+
+
+    /// <summary>
+    /// 玩家数据
+    /// </summary>
+    public Dictionary<int, basePlayer> _basePlayerMap = new Dictionary<int, basePlayer>();
+
+    public virtual void init()
+    {
+    }
+
+    public virtual void shutdown()
+    {
+    }
+
+    public virtual basePlayer getPlayer(int id)
+    {
+        return null;
+    }
+
+    public virtual basePlayer createPlayer(e_PlayerType type, int id)
+    {
+        return null;
+    }
+
+    public virtual void deletePlayer(int id)
+    {
+    }
+
+    public basePlayer getOhtherPlayer()
+    {
+        basePlayer data1 = null;
+        foreach (var item in _basePlayerMap) {
+            if (ty.tyConfig.g_ty_playid != item.Key) {
+                data1 = item.Value;
+                return item.Value;
+            }
+        }
+
+        return data1;
+    }
+
+    public basePlayer getMyPlayer()
+    {
+        return getPlayer(ty.tyConfig.g_ty_playid);
+    }
+
+    public virtual void deletePlayer(basePlayer _basePlayerMap)
+    {
+        deletePlayer(_basePlayerMap._id);
+    }
+
+    public void loop()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+class testPlayer : basePlayer
+{
+    public testPlayer()
+    {
+    }
+}
