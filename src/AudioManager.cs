@@ -1,4 +1,3 @@
-using com.ootii.Messages;
 
 public class AudioManager : Singleton<AudioManager>
 {

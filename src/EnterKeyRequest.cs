@@ -1,6 +1,4 @@
 using DG.Tweening;
-using FairyGUI;
-using JetBrains.Annotations;
 using UnityEngine;
 
 public partial class EnterKeyRequest : MonoBehaviour

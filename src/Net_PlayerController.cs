@@ -1,4 +1,5 @@
 using UnityEngine;
+using MoreMountains.Tools;
 
 public partial class Net_PlayerController : MonoBehaviour
 {

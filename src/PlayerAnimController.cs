@@ -1,7 +1,4 @@
-using FairyGUI;
 using UnityEngine;
-using UnityEngine.Diagnostics;
-using UnityEngine.Timeline;
 
 public class PlayerAnimController : MonoBehaviour
 {

@@ -1,7 +1,6 @@
-using FairyGUI;
 using System;
 using UnityEngine;
-using UnityEngine.PlayerLoop;
+using MoreMountains.Tools;
 public partial class PlayerController : MonoBehaviour
 {
     [Range(1, 25f)]

@@ -1,3 +1,4 @@
+using MoreMountains.Tools;
 /// <summary>
 /// Common base for the eight player states, each owned by a PlayerEntity through fsm.Owner.
 /// </summary>

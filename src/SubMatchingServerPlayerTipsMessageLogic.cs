@@ -1,6 +1,5 @@
 using ty;
 using UnityEngine;
-using EventData;
 
 /// <summary>
 /// 提示操作

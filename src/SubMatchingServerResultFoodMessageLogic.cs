@@ -1,7 +1,6 @@
 using ty;
 using UnityEngine;
 using DG.Tweening;
-using EventData;
 
 
 
@@ -41,7 +40,7 @@ public class msgRoomResultFoodCreate : baseUserMsg
         {
             parent = _parentObject.transform;
         }
-        Transform createFood = Singleton<Net_ResultFoodManager>.Instance.CreateFood(parent);
+        Transform createFood = Singleton<Net_ResultFoodManager>.Instance.CreateFood(parent).transform;
 
         // Registers the new food under the host's id. Until this runs, SetParent, SetSprite and
         // ShowOrHide messages for it are ignored.

@@ -1,6 +1,5 @@
 using ty;
 using UnityEngine;
-using EventData;
 using System.Collections;
 using System.Collections.Generic;
 

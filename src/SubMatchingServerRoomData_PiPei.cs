@@ -1,6 +1,5 @@
 using ty;
 using UnityEngine;
-using EventData;
 
 /// <summary>
 /// 匹配数据

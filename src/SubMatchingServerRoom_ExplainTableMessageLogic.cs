@@ -1,6 +1,5 @@
 using ty;
 using UnityEngine;
-using EventData;
 
 /// <summary>
 /// 说明桌子打开说明窗口的消息

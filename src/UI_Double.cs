@@ -1,4 +1,3 @@
-using AssetManager;
 using DG.Tweening;
 using Spine;
 using Spine.Unity;

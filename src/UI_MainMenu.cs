@@ -1,4 +1,3 @@
-using AssetManager;
 using Spine;
 using Spine.Unity;
 using System.Collections;

@@ -1,4 +1,3 @@
-using AssetManager;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using AssetManager;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;

@@ -1,12 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using YooAsset;
-using tyrics;
-using tymsg;
 using ty;
 using DG.Tweening;
-using Net;
 
 
 public class UI_ShengLiOrBai : PhoneBaseUI

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using yturSDK;
 using System.Collections.Concurrent;
 
 public class Utility

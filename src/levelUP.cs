@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using BehaviorDesigner.Runtime;
 
 public class levelUP : GameConfigDataBase
 {

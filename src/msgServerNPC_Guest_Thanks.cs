@@ -1,4 +1,3 @@
-using EventData;
 using UnityEngine;
 using ty;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using BehaviorDesigner.Runtime;
 using DG.Tweening;
 //预设管理器
 class PrefabsMgr

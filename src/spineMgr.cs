@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using BehaviorDesigner.Runtime;
 using DG.Tweening;
 using Spine.Unity;
 

@@ -3,7 +3,6 @@ using UnityEngine.SceneManagement;
 using ty;
 using LitJson;
 using UnityEngine.UI;
-using WebSocketFrame = ty.WebSocketFrame;
 
 namespace ty
 {

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public partial class Net_PlayerController
+{
+    Vector3 _velocity;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public partial class PlayerController
+{
+    private Vector3 _velocity;
+}

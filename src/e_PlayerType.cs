@@ -1,0 +1,6 @@
+/// <summary>
+/// 玩家类型
+/// </summary>
+public enum e_PlayerType
+{
+}
