@@ -1,5 +1,5 @@
 /// <summary>
-/// 食材类型，数值就是 FoodMaterialConfig 表的 id
+/// 食材类型，数值就是 FoodMaterialConfig 表的 id（随机食材取 1..5，保底的面饼在最后）
 /// </summary>
 public enum FoodMaterialType
 {
