@@ -138,6 +138,11 @@ public static class Commands
         {
             return tmp.text;
         }
+        SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
+        if (sprite != null && sprite.enabled && sprite.sprite != null)
+        {
+            return "[" + sprite.sprite.name + "]";
+        }
         return null;
     }
 }

@@ -101,6 +101,16 @@ public class PlayerEntity : BaseEntity
         return have;
     }
 
+    /// <summary>
+    /// 买入食材：扣掉食材的价钱，食物拿在手上
+    /// </summary>
+    public void BuyFoodMaterial(ResultFood food)
+    {
+        Log.LogMsg("[玩家] 买入食材：" + food.AllFoodMaterials[0]._FoodMaterialType);
+        ChangeSilverCoin(-food.AllFoodMaterials[0].cost, true);
+        SetGoods(food);
+    }
+
     public ResultFood SaleResultFood()
     {
         Log.LogMsg("[玩家] 卖出食物：" + handsGoods._EntityType);
