@@ -142,6 +142,7 @@ public class GlobalData : MonoBehaviour
     {
         CurLevelID = 1001;
         LoadData();
+        if (string.IsNullOrEmpty(ProGameData.NickName)) GetNickName();//没有昵称时获取昵称
     }
 
     public void GetNickName()

@@ -52,6 +52,8 @@ namespace ty
         NetworkStream _stream;
         readonly ConcurrentQueue<byte[]> _received = new ConcurrentQueue<byte[]>();
         tyInterfaceLoop _loop;
+        /// <summary>发出的进入房间请求里还没有收到回复的个数</summary>
+        int _joining;
         Dictionary<e_baseMsg_user, baseMsg> _userMsgs;
         Dictionary<e_baseMsg_user, baseMsg> _serverMsgs;
 
@@ -77,6 +79,7 @@ namespace ty
                 return;
             }
             m_gameState = 1;
+            _joining++;
             write(JOIN, w => w.Write(tyConfig.g_playsize));
         }
 
@@ -91,13 +94,9 @@ namespace ty
             leave();
         }
 
-        /// <summary>重新匹配：还没满员时离开房间再进入</summary>
+        /// <summary>重新匹配：离开房间再进入</summary>
         public void reestPipei()
         {
-            if (m_gameState == 2)
-            {
-                return;
-            }
             outRoom();
             jointRoom();
         }
@@ -161,6 +160,7 @@ namespace ty
                 _client.Close();
                 _client = null;
                 _stream = null;
+                _joining = 0;
                 if (m_gameState != 0 && m_tyInterfaceCallBack != null)
                 {
                     m_tyInterfaceCallBack.onjointRoomServerError("{\"error\":\"lost\"}");
@@ -168,20 +168,21 @@ namespace ty
                 leave();
                 return;
             }
-            // 不在房间时，或者进入新房间的回复之前，收到的是旧房间的消息
-            if (m_gameState == 0)
-            {
-                return;
-            }
             if (kind == JOINED)
             {
+                _joining--;
+                if (_joining > 0 || m_gameState == 0)
+                {
+                    return;
+                }
                 tyConfig.g_ty_playid = r.ReadInt32();
                 tyConfig.g_roomid = r.ReadInt32();
                 tyConfig.g_ownerid = r.ReadInt32();
                 Debug.Log("tyInterface: 进入房间 " + tyConfig.g_roomid + " playid " + tyConfig.g_ty_playid + " 房主 " + tyConfig.g_ownerid);
                 return;
             }
-            if (tyConfig.g_ty_playid == 0)
+            // 不在房间时，或者最后一次进入房间的回复之前，收到的是旧房间的消息
+            if (m_gameState == 0 || _joining > 0)
             {
                 return;
             }

@@ -1,5 +1,6 @@
-// Stand-in for the game's servers: starts the matching relay (Relay.cs) on the loopback address that
-// Assets/StreamingAssets/ServerSettings.json names, then runs until stopped.
+// Stand-in for the game's servers: starts the matching relay (Relay.cs) and the CommonService web service
+// (WebService.cs) on the loopback addresses that Assets/StreamingAssets/ServerSettings.json names, then runs
+// until stopped.
 // Usage: dotnet run --project stubs/Servers [path/to/ServerSettings.json]
 using System;
 using System.IO;
@@ -12,6 +13,7 @@ static class Program
     {
         JsonElement settings = JsonDocument.Parse(File.ReadAllText(args.Length > 0 ? args[0] : FindSettings())).RootElement;
         new Relay().Start(settings.GetProperty("relayHost").GetString(), settings.GetProperty("relayPort").GetInt32());
+        new WebService(settings.GetProperty("syralin_url").GetString(), settings.GetProperty("privateKey").GetString());
         Thread.Sleep(Timeout.Infinite);
     }
 

@@ -153,7 +153,7 @@ namespace UnityEngine
         {
             bool rooted = name.StartsWith("/");
             var parts = name.TrimStart('/').Split('/');
-            foreach (var go in Host.world.ToArray())
+            foreach (var go in Host.Snapshot())
             {
                 if (go.destroyed || go.objName != parts[parts.Length - 1] || !go.activeInHierarchy) continue;
                 var t = go.tr;
@@ -171,14 +171,14 @@ namespace UnityEngine
         public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
         public static GameObject FindGameObjectWithTag(string tag)
         {
-            foreach (var go in Host.world.ToArray())
+            foreach (var go in Host.Snapshot())
                 if (!go.destroyed && go._tag == tag && go.activeInHierarchy) return go;
             return null;
         }
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             var l = new List<GameObject>();
-            foreach (var go in Host.world.ToArray())
+            foreach (var go in Host.Snapshot())
                 if (!go.destroyed && go._tag == tag && go.activeInHierarchy) l.Add(go);
             return l.ToArray();
         }

@@ -43,11 +43,14 @@ namespace UnityEngine
         internal static bool frameRunning;
         internal static string activeScene = "";
 
-        internal static void Register(GameObject go) { go.inWorld = true; world.Add(go); }
+        internal static void Register(GameObject go) { go.inWorld = true; lock (world) world.Add(go); }
+
+        /// <summary>The live objects at this moment; a web reply's thread may make one while a frame runs.</summary>
+        internal static GameObject[] Snapshot() { lock (world) return world.ToArray(); }
 
         public static IEnumerable<GameObject> Roots()
         {
-            foreach (var go in world.ToArray())
+            foreach (var go in Snapshot())
                 if (!go.destroyed && ReferenceEquals(go.tr.parentT, null)) yield return go;
         }
 
@@ -175,7 +178,7 @@ namespace UnityEngine
                 foreach (var c in go.comps) c.destroyed = true;
             }
             if (!ReferenceEquals(root.tr.parentT, null)) root.tr.parentT.children.Remove(root.tr);
-            world.RemoveAll(g => g.destroyed);
+            lock (world) world.RemoveAll(g => g.destroyed);
         }
 
         // ---- coroutines ----
@@ -239,7 +242,7 @@ namespace UnityEngine
         static List<MonoBehaviour> Behaviours()
         {
             var l = new List<MonoBehaviour>();
-            foreach (var go in world.ToArray())
+            foreach (var go in Snapshot())
                 if (!go.destroyed)
                     foreach (var c in go.comps.ToArray())
                         if (c is MonoBehaviour mb) l.Add(mb);
@@ -308,12 +311,12 @@ namespace UnityEngine
             for (int i = 0; i < 3 && world.Count > 0; i++) // OnDestroy may make new objects
                 foreach (var root in new List<GameObject>(Roots()))
                     if (!root.destroyed) DestroyTree(root);
-            foreach (var go in world)
+            foreach (var go in Snapshot())
             {
                 go.destroyed = true;
                 foreach (var c in go.comps) c.destroyed = true;
             }
-            world.Clear();
+            lock (world) world.Clear();
             routines.Clear();
             destroyQueue.Clear();
             pendingScene = null;

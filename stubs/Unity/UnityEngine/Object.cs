@@ -64,7 +64,7 @@ namespace UnityEngine
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
         public static Object FindObjectOfType(Type type)
         {
-            foreach (var go in Host.world.ToArray())
+            foreach (var go in Host.Snapshot())
             {
                 if (go.destroyed || !go.activeInHierarchy) continue;
                 if (type.IsInstanceOfType(go)) return go;
@@ -81,7 +81,7 @@ namespace UnityEngine
         public static Object[] FindObjectsOfType(Type type)
         {
             var list = new List<Object>();
-            foreach (var go in Host.world.ToArray())
+            foreach (var go in Host.Snapshot())
             {
                 if (go.destroyed || !go.activeInHierarchy) continue;
                 if (type.IsInstanceOfType(go)) list.Add(go);

@@ -50,7 +50,7 @@ namespace UnityEngine
             var best = new RaycastHit2D();
             float bestT = float.PositiveInfinity;
             var dir = direction.normalized;
-            foreach (var go in Host.world.ToArray())
+            foreach (var go in Host.Snapshot())
             {
                 if (go.destroyed || (layerMask & (1 << go.layer)) == 0 || !go.activeInHierarchy) continue;
                 foreach (var c in go.comps)

@@ -13,7 +13,7 @@ namespace UnityEngine
         {
             get
             {
-                foreach (var go in Host.world.ToArray())
+                foreach (var go in Host.Snapshot())
                     if (!go.destroyed && go.tag == "MainCamera" && go.activeInHierarchy)
                         foreach (var c in go.comps)
                             if (c is Camera cam && !cam.destroyed && cam.enabled) return cam;
