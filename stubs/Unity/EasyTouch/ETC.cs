@@ -1,5 +1,5 @@
 // Stand-in for EasyTouch Controls (ETC*): the on-screen joystick and button, worked here from the keyboard
-// (the joystick from A/D and S/W, the button from J by default).
+// (the joystick from A/D and S/W, the button from J).
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -20,7 +20,6 @@ public class ETCButton : ETCBase
     {
     }
 
-    public KeyCode key = KeyCode.J;
     public OnUPHandler onUp = new OnUPHandler();
 
     private int lastUpFrame = -1;
@@ -28,7 +27,7 @@ public class ETCButton : ETCBase
     /// <summary>Raises onUp when the key goes up; only once a frame, however often Update is called.</summary>
     public override void Update()
     {
-        if (Input.GetKeyUp(key) && lastUpFrame != Time.frameCount)
+        if (Input.GetKeyUp(KeyCode.J) && lastUpFrame != Time.frameCount)
         {
             lastUpFrame = Time.frameCount;
             onUp.Invoke();
@@ -38,11 +37,6 @@ public class ETCButton : ETCBase
 
 public class ETCJoystick : ETCBase
 {
-    public KeyCode left = KeyCode.A;
-    public KeyCode right = KeyCode.D;
-    public KeyCode down = KeyCode.S;
-    public KeyCode up = KeyCode.W;
-
     internal float Axis(KeyCode negative, KeyCode positive)
     {
         return (Input.GetKey(positive) ? 1f : 0f) - (Input.GetKey(negative) ? 1f : 0f);
@@ -58,9 +52,9 @@ public static class ETCInput
         if (joystick == null)
             return 0f;
         if (axisName == "Horizontal")
-            return joystick.Axis(joystick.left, joystick.right);
+            return joystick.Axis(KeyCode.A, KeyCode.D);
         if (axisName == "Vertical")
-            return joystick.Axis(joystick.down, joystick.up);
+            return joystick.Axis(KeyCode.S, KeyCode.W);
         return 0f;
     }
 }

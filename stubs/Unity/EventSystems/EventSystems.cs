@@ -10,12 +10,7 @@ namespace UnityEngine.EventSystems
 
     public class BaseEventData { }
 
-    public class PointerEventData : BaseEventData
-    {
-        public enum InputButton { Left = 0, Right = 1, Middle = 2 }
-        public InputButton button = InputButton.Left;
-        public GameObject pointerPress;
-    }
+    public class PointerEventData : BaseEventData { }
 
     public abstract class UIBehaviour : MonoBehaviour
     {

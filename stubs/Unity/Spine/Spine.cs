@@ -63,9 +63,7 @@ namespace Spine
 
     public class TrackEntry
     {
-        public int TrackIndex { get; internal set; }
         public Animation Animation { get; internal set; }
-        public bool Loop { get; set; }
 
         public float AnimationEnd
         {
@@ -85,13 +83,13 @@ namespace Spine
 
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
         {
-            return Set(trackIndex, data.FindAnimation(animationName), loop);
+            return Set(trackIndex, data.FindAnimation(animationName));
         }
 
         /// <summary>Mixes the track out to the empty animation.</summary>
         public TrackEntry SetEmptyAnimation(int trackIndex, float mixDuration)
         {
-            return Set(trackIndex, new Animation("<empty>", 0f), false);
+            return Set(trackIndex, new Animation("<empty>", 0f));
         }
 
         public TrackEntry GetCurrent(int trackIndex)
@@ -101,9 +99,9 @@ namespace Spine
             return e;
         }
 
-        private TrackEntry Set(int trackIndex, Animation animation, bool loop)
+        private TrackEntry Set(int trackIndex, Animation animation)
         {
-            TrackEntry e = new TrackEntry { TrackIndex = trackIndex, Animation = animation, Loop = loop };
+            TrackEntry e = new TrackEntry { Animation = animation };
             tracks[trackIndex] = e;
             return e;
         }

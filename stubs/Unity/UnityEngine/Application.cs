@@ -5,7 +5,6 @@ namespace UnityEngine
 {
     public static class Application
     {
-        public static string dataPath { get { return Host.AssetsPath; } }
         public static string streamingAssetsPath { get { return Path.Combine(Host.AssetsPath, "StreamingAssets"); } }
         public static string persistentDataPath { get { return Host.PersistentDataPath; } }
         public static void Quit() { Host.QuitRequested = true; }

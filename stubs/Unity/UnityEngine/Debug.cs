@@ -1,4 +1,4 @@
-// Stand-in for Unity's Debug: log lines to standard output ("[Warning] "/"[Error] " prefixes), flushed at once; DrawRay/DrawLine draw nothing.
+// Stand-in for Unity's Debug: log lines to standard output ("[Error] " prefix), flushed at once; DrawRay draws nothing.
 using System;
 
 namespace UnityEngine
@@ -12,13 +12,9 @@ namespace UnityEngine
         }
         public static void Log(object message) { Write(message?.ToString() ?? "Null"); }
         public static void Log(object message, Object context) { Log(message); }
-        public static void LogWarning(object message) { Write("[Warning] " + (message?.ToString() ?? "Null")); }
-        public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Write("[Error] " + (message?.ToString() ?? "Null")); }
         public static void LogError(object message, Object context) { LogError(message); }
         public static void LogException(Exception exception) { Write("[Error] " + exception); }
-        public static void LogException(Exception exception, Object context) { LogException(exception); }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
     }
 }

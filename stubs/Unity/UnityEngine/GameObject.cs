@@ -15,10 +15,6 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
-        public GameObject(string name, params Type[] components) : this(name, true)
-        {
-            foreach (var t in components) AddComponent(t);
-        }
         internal GameObject(string name, bool live)
         {
             objName = name;
@@ -42,7 +38,6 @@ namespace UnityEngine
                 return true;
             }
         }
-        public bool CompareTag(string tag) { return _tag == tag; }
 
         public void SetActive(bool value)
         {
@@ -66,8 +61,7 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var need in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (need != null && GetComponent(need) == null) AddComponent(need);
+                if (GetComponent(rc.m_Type0) == null) AddComponent(rc.m_Type0);
             if (type == typeof(RectTransform))
             {
                 if (!(tr is RectTransform)) tr.SwapTo(new RectTransform());
@@ -86,28 +80,13 @@ namespace UnityEngine
             foreach (var c in comps) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
             return null;
         }
-        public T[] GetComponents<T>()
-        {
-            var l = new List<T>();
-            foreach (var c in comps) if (!c.destroyed && c is T t) l.Add(t);
-            return l.ToArray();
-        }
-        public Component[] GetComponents(Type type)
-        {
-            var l = new List<Component>();
-            foreach (var c in comps) if (!c.destroyed && type.IsInstanceOfType(c)) l.Add(c);
-            return l.ToArray();
-        }
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
-        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             var l = new List<Component>();
             Collect(type, includeInactive, l, true);
             return l.Count > 0 ? l[0] : null;
         }
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             var l = new List<Component>();
@@ -115,12 +94,6 @@ namespace UnityEngine
             var r = new T[l.Count];
             for (int i = 0; i < r.Length; i++) r[i] = (T)(object)l[i];
             return r;
-        }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-        {
-            var l = new List<Component>();
-            Collect(type, includeInactive, l, false);
-            return l.ToArray();
         }
         void Collect(Type type, bool includeInactive, List<Component> into, bool firstOnly)
         {
@@ -135,17 +108,6 @@ namespace UnityEngine
                     if (!c.destroyed && type.IsInstanceOfType(c)) { into.Add(c); if (firstOnly) return; }
                 for (int i = t.children.Count - 1; i >= 0; i--) stack.Push(t.children[i]);
             }
-        }
-        public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
-        public Component GetComponentInParent(Type type)
-        {
-            for (var t = tr; !ReferenceEquals(t, null); t = t.parentT)
-            {
-                if (!t.go.activeInHierarchy) continue;
-                var c = t.go.GetComponent(type);
-                if (c != null) return c;
-            }
-            return null;
         }
 
         /// <summary>An active object by name, or by path "a/b" (b under a parent named a; a leading "/" means a root).</summary>
@@ -168,19 +130,11 @@ namespace UnityEngine
             }
             return null;
         }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
         public static GameObject FindGameObjectWithTag(string tag)
         {
             foreach (var go in Host.Snapshot())
                 if (!go.destroyed && go._tag == tag && go.activeInHierarchy) return go;
             return null;
-        }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            var l = new List<GameObject>();
-            foreach (var go in Host.Snapshot())
-                if (!go.destroyed && go._tag == tag && go.activeInHierarchy) l.Add(go);
-            return l.ToArray();
         }
     }
 }

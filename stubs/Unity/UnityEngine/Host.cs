@@ -282,7 +282,6 @@ namespace UnityEngine
             {
                 Input.ClearEdges();
                 Time.timeD += Time.deltaTime;
-                Time.unscaledTimeD += Step;
                 frameRunning = false;
             }
         }
@@ -335,7 +334,7 @@ namespace UnityEngine
         public static bool Click(GameObject go)
         {
             if (go == null || !go.activeInHierarchy) return false;
-            var data = new PointerEventData { pointerPress = go };
+            var data = new PointerEventData();
             Execute<IPointerDownHandler>(go, h => h.OnPointerDown(data));
             Execute<IPointerUpHandler>(go, h => h.OnPointerUp(data));
             Execute<IPointerClickHandler>(go, h => h.OnPointerClick(data));

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Object: name, instance id, Unity's null semantics (destroyed == null), Destroy, Instantiate, FindObjectOfType.
+// Stand-in for Unity's UnityEngine.Object: name, Unity's null semantics (destroyed == null), Destroy, Instantiate, FindObjectOfType.
 using System;
 using System.Collections.Generic;
 
@@ -16,8 +16,6 @@ namespace UnityEngine
             get { return this is Component c && !ReferenceEquals(c.go, null) ? c.go.objName : objName; }
             set { if (this is Component c && !ReferenceEquals(c.go, null)) c.go.objName = value; else objName = value; }
         }
-
-        public int GetInstanceID() { return id; }
 
         internal static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 
@@ -52,8 +50,6 @@ namespace UnityEngine
             if (IsNull(obj)) return;
             Host.QueueDestroy(obj, Time.time + t);
         }
-        public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) Host.DestroyNow(obj); }
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { DestroyImmediate(obj); }
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -92,12 +88,10 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original) { return Cloner.Instantiate(original, null, false, null, null); }
         public static Object Instantiate(Object original, Transform parent) { return Cloner.Instantiate(original, parent, false, null, null); }
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Cloner.Instantiate(original, parent, instantiateInWorldSpace, null, null); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Instantiate(original, null, true, position, rotation); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Cloner.Instantiate(original, parent, true, position, rotation); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Instantiate((Object)original, parent, worldPositionStays); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
     }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Quaternion: identity, Euler (Z, X, Y order), eulerAngles, products, Angle, Inverse.
+// Stand-in for Unity's Quaternion: identity, Euler (Z, X, Y order), products, Angle, Inverse.
 using System;
 using System.Globalization;
 
@@ -23,35 +23,6 @@ namespace UnityEngine
         }
         public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
 
-        public Vector3 eulerAngles
-        {
-            get
-            {
-                double sinX = 2.0 * (w * x - y * z);
-                double ex, ey, ez;
-                if (Math.Abs(sinX) >= 0.99999)
-                {
-                    ex = Math.Sign(sinX) * Math.PI / 2;
-                    ey = Math.Atan2(Math.Sign(sinX) * 2.0 * (x * y - w * z), 1 - 2.0 * (y * y + z * z));
-                    ez = 0;
-                }
-                else
-                {
-                    ex = Math.Asin(sinX);
-                    ey = Math.Atan2(2.0 * (w * y + x * z), 1 - 2.0 * (x * x + y * y));
-                    ez = Math.Atan2(2.0 * (w * z + x * y), 1 - 2.0 * (x * x + z * z));
-                }
-                return new Vector3(Wrap(ex), Wrap(ey), Wrap(ez));
-            }
-            set { this = Euler(value); }
-        }
-        static float Wrap(double rad)
-        {
-            double d = rad * Mathf.Rad2Deg % 360.0;
-            if (d < 0) d += 360.0;
-            return (float)d;
-        }
-
         public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
         public static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
         public static float Angle(Quaternion a, Quaternion b)
@@ -75,8 +46,6 @@ namespace UnityEngine
             var t = Vector3.Cross(u, v) * 2f;
             return v + t * q.w + Vector3.Cross(u, t);
         }
-        public static bool operator ==(Quaternion a, Quaternion b) { return Dot(a, b) > 1f - 1e-6f; }
-        public static bool operator !=(Quaternion a, Quaternion b) { return !(a == b); }
 
         public bool Equals(Quaternion o) { return x.Equals(o.x) && y.Equals(o.y) && z.Equals(o.z) && w.Equals(o.w); }
         public override bool Equals(object o) { return o is Quaternion q && Equals(q); }

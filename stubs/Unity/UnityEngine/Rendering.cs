@@ -5,7 +5,6 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public float orthographicSize = 5f;
         public Rect rect = new Rect(0, 0, 1, 1);
 
         /// <summary>The first active, enabled camera tagged "MainCamera".</summary>
@@ -55,7 +54,6 @@ namespace UnityEngine
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
-        public Color color = Color.white;
     }
 
     /// <summary>A blank sprite: only its name.</summary>
@@ -76,9 +74,8 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
+        public void Stop() { }
     }
 
     public class Rigidbody : Component

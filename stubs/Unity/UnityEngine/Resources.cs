@@ -9,7 +9,6 @@ namespace UnityEngine
         static readonly Dictionary<string, GameObject> cache = new Dictionary<string, GameObject>();
 
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
         public static Object Load(string path, Type systemTypeInstance)
         {
             if (systemTypeInstance == typeof(Sprite)) return new Sprite(path.Substring(path.LastIndexOf('/') + 1));

@@ -26,8 +26,6 @@ namespace UnityEngine
             get { return ReferenceEquals(parentT, null) ? localRot : parentT.rotation * localRot; }
             set { localRot = ReferenceEquals(parentT, null) ? value : Quaternion.Inverse(parentT.rotation) * value; }
         }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
         public Vector3 lossyScale
         {
             get { return ReferenceEquals(parentT, null) ? localScl : Vector3.Scale(parentT.lossyScale, localScl); }
@@ -74,19 +72,8 @@ namespace UnityEngine
             }
         }
 
-        public Transform root { get { var t = this; while (!ReferenceEquals(t.parentT, null)) t = t.parentT; return t; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
-        public int GetSiblingIndex() { return ReferenceEquals(parentT, null) ? 0 : parentT.children.IndexOf(this); }
-        public void SetSiblingIndex(int index)
-        {
-            if (ReferenceEquals(parentT, null)) return;
-            var l = parentT.children;
-            l.Remove(this);
-            l.Insert(Mathf.Clamp(index, 0, l.Count), this);
-        }
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
 
         /// <summary>A descendant by path "a/b/c" (each part a direct child by name, inactive ones included).</summary>
         public Transform Find(string n)

@@ -7,18 +7,15 @@ namespace UnityEngine
 {
     public class WWW : IDisposable
     {
-        public string url { get; }
         public byte[] bytes { get; }
-        public string error { get; }
         public bool isDone { get { return true; } }
         public string text { get { return bytes == null ? "" : Encoding.UTF8.GetString(bytes).TrimStart('\uFEFF'); } }
 
         public WWW(string url)
         {
-            this.url = url;
             var path = url.StartsWith("file://") ? new Uri(url).LocalPath : url;
             try { bytes = File.ReadAllBytes(path); }
-            catch (Exception e) { error = e.Message; }
+            catch (Exception) { }
         }
         public void Dispose() { }
     }
