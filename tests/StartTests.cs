@@ -47,8 +47,10 @@ public class StartTests : GameTest
             Assert.Equal(shown, Host.FindActive("UI_MainMenu/Btn/main/TwoPlayHeZuoButton") != null);
             if (shown)
             {
+                SoundManager.played.Clear();
                 Run("click UI_MainMenu/Btn/main/TwoPlayHeZuoButton");
                 Assert.Equal(2001, GlobalData.Instance.CurLevelID);
+                Assert.Contains(SoundManager.played, s => s.path == "Prefabs/Audio/ButtonAudio");
             }
         }
         finally
