@@ -180,6 +180,7 @@ public class msgRoomFryPlateBubbleItemCreate : baseUserMsg
             // object and is dropped.
             item.GetComponent<baseSyncObject>().init(itemid);
             item.GetComponent<Net_FryPlateBubbleItem>().SetSprite(spritename);
+            fryplate.bubble.itemList.Add(item.GetComponent<Net_FryPlateBubbleItem>());//清空气泡时一起删除
         }
     }
 }

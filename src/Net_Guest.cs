@@ -65,7 +65,7 @@ public class Net_Guest : BaseEntity
         bubble.SetNeeds(needs);
         bubble.SetGuest(this);
         ShowBubble();
-        StartCoroutine(Send());
+        if (ty.tyConfig.isRoomOwer() == true) StartCoroutine(Send());
     }
 
     public void SetState(GuestState state)
@@ -137,6 +137,7 @@ public class Net_Guest : BaseEntity
             // 气泡消失，客人从 Net_GuestManager 中移除
             Singleton<EntityManager>.Instance.RemoveEntity(bubble.GetObjId());
             Singleton<Net_GuestManager>.Instance.RemoveGuest(GetObjId());
+            Singleton<EntityManager>.Instance.RemoveEntity(GetObjId());//客机的客人不在管理器的列表里
 
         });
         if (ty.tyConfig.isRoomOwer() == true)

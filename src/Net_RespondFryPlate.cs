@@ -39,7 +39,7 @@ public class Net_RespondFryPlate : Net_BaseRespond
                     {
                         // Finished result food is refused without a tip, so the plate never holds
                         // a completed dish.
-                        if (player.handsGoods._EntityType == EntityType.ResultFood && ((ResultFood)player.handsGoods).MadeOver)
+                        if (player.handsGoods._EntityType == EntityType.Net_ResultFood && ((Net_ResultFood)player.handsGoods).MadeOver)
                         {
                             return;
                         }

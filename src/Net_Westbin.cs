@@ -23,6 +23,7 @@ public class Net_Westbin : BaseEntity
         if(entity._EntityType == EntityType.Net_ResultFood)
         {
             ((Net_ResultFood)entity).DestroyBubble();
+            ((Net_ResultFood)entity).HideFood();//客机上也不再显示
         }
 
         Singleton<EntityManager>.Instance.RemoveEntity(entity.GetObjId());

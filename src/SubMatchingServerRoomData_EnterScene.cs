@@ -83,8 +83,8 @@ public class msgServerEnterSceneSuccess : baseServerMsg
         // The id is passed to the coroutine, but the coroutine never uses it.
         int id = _NetIncomingMessage.ReadInt32();// 场景ID
         // Runs as a coroutine because the countdown UI may not exist yet when the client reports
-        // its scene load.
-        Singleton<SubMono>.Instance.StartCoroutine(Start(id));
+        // its scene load; on GlobalData, which outlives the owner's own scene load.
+        GlobalData.Instance.StartCoroutine(Start(id));
     }
     IEnumerator Start(int id)
     {

@@ -86,7 +86,9 @@ namespace ty
 
         public void sendto(int objid, Vector3 position, Vector3 scale, Quaternion rotation, objType type)
         {
-            sentToOther_bit(msgServerRoomSyncObject_ctoc.write(0, objid, position, rotation, scale, true, type, true, true, true));
+            // 带上对象当前是否显示（接收方按它设置Renderer）
+            Renderer render = syncObjectMgr.getMe().getObject(objid).GetComponent<Renderer>();
+            sentToOther_bit(msgServerRoomSyncObject_ctoc.write(0, objid, position, rotation, scale, render == null || render.enabled, type, true, true, true));
         }
     }
 
