@@ -270,7 +270,7 @@ public class BaseFoodMaterial : BaseEntity
     //设置精灵显示
     public void SetSprite(string spritename)
     {
-        foodSprite.sprite = FoodMaterialManager.Instance.foodSprites.GetSprite(spritename);
+        foodSprite.sprite = Net_FoodMaterialManager.Instance.foodSprites.GetSprite(spritename);
     }
 
     //关闭精灵显示

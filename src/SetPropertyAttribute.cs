@@ -6,10 +6,7 @@ using System;
 [AttributeUsage(AttributeTargets.Field)]
 public class SetPropertyAttribute : Attribute
 {
-    public string Name { get; private set; }
-
     public SetPropertyAttribute(string name)
     {
-        this.Name = name;
     }
 }

@@ -104,14 +104,12 @@ public class MenuTests : GameTest
     public void QuitDialogInAFightStopsTheSoundsAndGoesToTheMenu()
     {
         Start();
-        Run("wait 1.5", "click UI_MainMenu/Btn/main/OnePlayerButton", "click UI_NanDu/Level1", "wait 0.1");
-        SoundManager.play("Prefabs/Audio/FightAudio", true, "effect");
-        PrefabFile.Spawn("{\"name\": \"Canvas\"}");
-        UI_Quit.ShowOrHide(true);
-        Run("wait 0.1", "click UI_Quit/okbtn", "wait 0.1");
+        Run("wait 1.5", "click UI_MainMenu/Btn/main/OnePlayerButton", "click UI_NanDu/Level1", "wait 4");
+        Assert.Contains(SoundManager.playing, s => s.path == ProConst.Audio_GameFightBGAudio);
+        Run("key Escape", "click UI_Quit/okbtn", "wait 0.1");
         Assert.False(Host.QuitRequested);
         Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
-        Assert.DoesNotContain(SoundManager.playing, s => s.path == "Prefabs/Audio/FightAudio");
+        Assert.DoesNotContain(SoundManager.playing, s => s.path == ProConst.Audio_GameFightBGAudio);
     }
 
     [Fact]

@@ -69,7 +69,7 @@ namespace ty
     }
 
     /// <summary>
-    /// 物理同步对象用的插值组件（只插值位置和旋转）
+    /// 物理同步对象用的插值组件（只给出位置和旋转；旋转不插值）
     /// </summary>
     public class SyncBuffer : MonoBehaviour
     {

@@ -1,6 +1,6 @@
 // Stand-in for the Yomob ad SDK (Together.TGSDK): no real ads; an "ad" is ready or not as a test sets it, and a shown
 // ad reports its start on the next frame and its close (with or without award) on the frame after, as the SDK's
-// callbacks arrive asynchronously. Banner and report calls are only recorded in Calls.
+// callbacks arrive asynchronously. Banner and report calls do nothing.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -27,7 +27,6 @@ namespace Together
         /// <summary>Whether showing a ready ad fails.</summary>
         public static bool ShowFails = false;
         /// <summary>The banner, debug and report calls made, as "Method scene".</summary>
-        public static readonly List<string> Calls = new List<string>();
 
         private const string AdName = "award video";
         private static readonly Queue<Action> pending = new Queue<Action>();
@@ -79,27 +78,22 @@ namespace Together
 
         public static void SetBannerConfig(string scene, string type, float x, float y, float width, float height, int interval)
         {
-            Calls.Add("SetBannerConfig " + scene);
         }
 
         public static void CloseBanner(string scene)
         {
-            Calls.Add("CloseBanner " + scene);
         }
 
         public static void SetDebugModel(bool debug)
         {
-            Calls.Add("SetDebugModel " + debug);
         }
 
         public static void ShowAdScene(string scene)
         {
-            Calls.Add("ShowAdScene " + scene);
         }
 
         public static void ReportAdRejected(string scene)
         {
-            Calls.Add("ReportAdRejected " + scene);
         }
 
         private static void Raise(Action<string> callback, string arg)
@@ -119,7 +113,6 @@ namespace Together
         private static void Clear()
         {
             pending.Clear();
-            Calls.Clear();
             SDKInitFinishedCallback = null;
             PreloadAdSuccessCallback = null;
             PreloadAdFailedCallback = null;

@@ -1,18 +1,8 @@
-// Stand-in for Unity UI (uGUI) Slider: keeps a value clamped between minValue and maxValue.
-using UnityEngine;
-
+// Stand-in for Unity UI (uGUI) Slider: holds the value the game sets.
 namespace UnityEngine.UI
 {
     public class Slider : Selectable
     {
-        public float minValue = 0f;
-        public float maxValue = 1f;
-        [SerializeField] protected float m_Value;
-
-        public virtual float value
-        {
-            get { return m_Value; }
-            set { m_Value = Mathf.Clamp(value, minValue, maxValue); }
-        }
+        public virtual float value { get; set; }
     }
 }

@@ -5,12 +5,11 @@ namespace UnityEngine
     {
         internal static double timeD;
         public static float time { get { return (float)timeD; } }
-        public static float timeScale { get; set; } = 1f;
-        public static float deltaTime { get { return Host.Step * timeScale; } }
+        public static float deltaTime { get { return Host.Step; } }
         public static float unscaledDeltaTime { get { return Host.Step; } }
         public static float fixedDeltaTime { get { return Host.Step; } }
         public static int frameCount { get; internal set; }
 
-        internal static void Reset() { timeD = 0; timeScale = 1f; frameCount = 0; }
+        internal static void Reset() { timeD = 0; frameCount = 0; }
     }
 }
