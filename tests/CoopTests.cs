@@ -176,6 +176,18 @@ public class CoopTests : GameTest
         Assert.True(Step(10, () => Said().Contains("e_basemsg_ExplainTable_OpenUI")));
         Assert.Contains("UI_ShuoMing", OtherShow());
         Assert.Null(UI_ShuoMing.GetMe());
+
+        // a made dish (a pancake through the MakeTable) binned by the owner leaves its hand on the client too
+        const string Dish = "Net_PlayerEntityLeft\\s+showGoodsPos\\s+ResultFood\\(Clone\\): \\[ResultFood\\]";
+        Run(Up, Use);
+        Walk(6);
+        Run(Down, Use, Use);
+        Step(0.5f);
+        Assert.Matches(Dish, OtherShow());
+        Walk(7.5f);
+        Run(Down, Use);
+        Step(0.5f);
+        Assert.DoesNotMatch(Dish, OtherShow());
     }
 
     [Fact]
@@ -199,16 +211,26 @@ public class CoopTests : GameTest
         Walk(0);
         Run(Down, Use);
         Step(7);
+        Assert.Contains("FryPlateBubbleItem", OtherShow());
         Run(Use);
         Walk(6);
         Run(Down, Use, Use);
+        // the finished dish is refused by the fry plate
+        Walk(0);
+        Run(Down, Use);
+        Assert.NotNull(Fight.leftPlayer.handsGoods);
         Walk(guest.transform.position.x);
         Run(Up, Use);
         Assert.Equal(GuestState.HasBought, guest.State);
         int left = Fight.LeftSilver;
         Assert.True(left > 100);
         Step(1.5f);
-        Assert.Contains("Current: 当前:" + (left + 100), OtherShow());
+        string client = OtherShow();
+        Assert.Contains("Current: 当前:" + (left + 100), client);
+        // on the client too, the plate's bubble was emptied and the served guest is gone (the others keep their needs bubbles)
+        Assert.DoesNotContain("FryPlateBubbleItem", client);
+        string[] lines = client.Split('\n');
+        Assert.Equal(lines.Count(l => l.StartsWith("GuestNeedsBubble(")), lines.Count(l => l.StartsWith("Guest(")));
 
         // time out: the owner's timer ends the round on both
         Fight.SetFightTime(1);
