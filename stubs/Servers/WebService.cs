@@ -105,9 +105,16 @@ public class WebService : IDisposable
             string text = description as string ?? JsonSerializer.Serialize(description, _json);
             byte[] body = Encoding.GetEncoding("GB2312").GetBytes(
                 JsonSerializer.Serialize(new { Description = text, result }, _json));
-            context.Response.ContentType = "text/plain; charset=gb2312";
-            context.Response.OutputStream.Write(body, 0, body.Length);
-            context.Response.Close();
+            try
+            {
+                context.Response.ContentType = "text/plain; charset=gb2312";
+                context.Response.OutputStream.Write(body, 0, body.Length);
+                context.Response.Close();
+            }
+            catch (Exception)
+            {
+                // the client hung up before its answer; the service goes on
+            }
         }
     }
 
