@@ -10,6 +10,9 @@ public class HttpData {
 
 public abstract class BaseHttp {
     public string _type = "BaseHttp";
+    // A refused request is asked again at most MaxRetries times in a row; a reply that is done resets the count.
+    protected const int MaxRetries = 3;
+    protected int retryCount;
 
     private void ReadCallback(IAsyncResult asynchronousResult) {
         HttpWebRequest webRequest = (HttpWebRequest) asynchronousResult.AsyncState;
@@ -86,8 +89,9 @@ public abstract class BaseHttp {
 
     static void webClient_OpenReadCompleted(object sender, OpenReadCompletedEventArgs e) {
         if (e.Error == null) {
-            StreamReader sr = new StreamReader(e.Result);
-            Console.WriteLine(sr.ReadToEnd());
+            using (StreamReader sr = new StreamReader(e.Result)) {
+                Console.WriteLine(sr.ReadToEnd());
+            }
         }
         else {
             Console.WriteLine("执行WebClient的OpenReadAsync出错：" + e.Error);

@@ -26,12 +26,15 @@ public class HttpGetName : BaseHttp
         HttpData hd = JsonMapper.ToObject<HttpData>(returnStr);
 
         if (hd.result == 0) {
+            retryCount = 0;
             string[] namelist = JsonMapper.ToObject<string[]>(hd.Description);
         }
         else {
             logMgr.log("获取名字错误：" + returnStr);
-            logMgr.log("重新获取名字");
-            GetName();
+            if (retryCount++ < MaxRetries) {
+                logMgr.log("重新获取名字");
+                GetName();
+            }
         }
     }
 

@@ -1,3 +1,4 @@
+using System.Net;
 using System.Text;
 using LitJson;
 
@@ -34,9 +35,9 @@ public class HttpSetGameData : BaseHttp {
         string dataurl = Singleton<IapMgr>.getMe().syralin_url + "CommonService/SaveGameData.ashx";
         dataurl = HttpMgr.AddWord(dataurl, "Account", Singleton<IapMgr>.getMe().userId, true);
         dataurl = HttpMgr.AddWord(dataurl, "BossID", Singleton<IapMgr>.getMe().bossId);
-        dataurl = HttpMgr.AddWord(dataurl, "GameData", gamedata);
+        dataurl = HttpMgr.AddWord(dataurl, "GameData", WebUtility.UrlEncode(gamedata));
         dataurl = HttpMgr.AddWord(dataurl, "GameID", Singleton<IapMgr>.getMe().gameId);
-        dataurl = HttpMgr.AddWord(dataurl, "NickName", playername);
+        dataurl = HttpMgr.AddWord(dataurl, "NickName", WebUtility.UrlEncode(playername));
 
         StringBuilder sw = new StringBuilder();
         sw.Append(Singleton<IapMgr>.getMe().userId);

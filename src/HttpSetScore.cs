@@ -1,3 +1,4 @@
+using System.Net;
 using System.Text;
 using LitJson;
 
@@ -33,7 +34,7 @@ public class HttpSetScore : BaseHttp {
         dataurl = HttpMgr.AddWord(dataurl, "Account", Singleton<IapMgr>.getMe().userId, true);
         dataurl = HttpMgr.AddWord(dataurl, "BossID", Singleton<IapMgr>.getMe().bossId);
         dataurl = HttpMgr.AddWord(dataurl, "GameID", Singleton<IapMgr>.getMe().gameId);
-        dataurl = HttpMgr.AddWord(dataurl, "NickName", _name);
+        dataurl = HttpMgr.AddWord(dataurl, "NickName", WebUtility.UrlEncode(_name));
         dataurl = HttpMgr.AddWord(dataurl, "Score", _score.ToString());
         dataurl = HttpMgr.AddWord(dataurl, "Type", "score");
 
@@ -42,7 +43,7 @@ public class HttpSetScore : BaseHttp {
         ifram["score"] = _score;
         System.Collections.ArrayList ja = new System.Collections.ArrayList();
         ja.Add(ifram);
-        dataurl = HttpMgr.AddWord(dataurl, "Scores", ja.ToString());
+        dataurl = HttpMgr.AddWord(dataurl, "Scores", JsonMapper.ToJson(ja));
 
         StringBuilder sw = new StringBuilder();
         sw.Append(Singleton<IapMgr>.getMe().bossId);
@@ -50,7 +51,7 @@ public class HttpSetScore : BaseHttp {
         sw.Append(_name);
         sw.Append(_score);
         sw.Append("score");
-        sw.Append(ja.ToString());
+        sw.Append(JsonMapper.ToJson(ja));
         sw.Append(Singleton<IapMgr>.getMe().privateKey);
         dataurl = HttpMgr.AddWord(dataurl, "sign", HttpMgr.EncryptWithMD5(sw.ToString()));
         SendGet(dataurl);

@@ -1,3 +1,4 @@
+using System.Net;
 using System.Text;
 using LitJson;
 
@@ -33,7 +34,7 @@ public class HttpSetScores : BaseHttp {
         dataurl = HttpMgr.AddWord(dataurl, "Account", Singleton<IapMgr>.getMe().userId, true);
         dataurl = HttpMgr.AddWord(dataurl, "BossID", Singleton<IapMgr>.getMe().bossId);
         dataurl = HttpMgr.AddWord(dataurl, "GameID", Singleton<IapMgr>.getMe().gameId);
-        dataurl = HttpMgr.AddWord(dataurl, "NickName", name1);
+        dataurl = HttpMgr.AddWord(dataurl, "NickName", WebUtility.UrlEncode(name1));
         JsonData a1 = new JsonData();
         JsonData a2 = new JsonData();
         JsonData a3 = new JsonData();

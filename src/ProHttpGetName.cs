@@ -33,6 +33,7 @@ public class ProHttpGetName : BaseHttp
             // Description holds a JSON array of names; only the first is used, and an empty array
             // throws when index 0 is read.
             var arrayStr = JsonMapper.ToObject<string[]>(data.Description);
+            retryCount = 0;
             Log.LogMsg("获取名字成功：" + data.Description);
             ProHttpSetName.getMe().SetName(arrayStr[0]);
         }
@@ -40,10 +41,11 @@ public class ProHttpGetName : BaseHttp
         {
             Log.LogError("获取名字错误：" + returnStr);
             //获取不成功，重新获取
-            Log.LogMsg("重新获取名字");
-            // Asks for a new name on every nonzero result, with no limit on retries, so a service
-            // that keeps failing keeps being called.
-            GlobalData.Instance.GetNickName();
+            if (retryCount++ < MaxRetries)
+            {
+                Log.LogMsg("重新获取名字");
+                GlobalData.Instance.GetNickName();
+            }
         }
     }
 
@@ -96,6 +98,7 @@ public class ProHttpSetName : BaseHttp
         var data = JsonMapper.ToObject<HttpData>(returnStr);
         if (data.result == 0)
         {
+            retryCount = 0;
             Log.LogMsg("设置名字成功:" + this.nickname);
             GlobalData.Instance.SetNickName(this.nickname);
         }
@@ -103,9 +106,11 @@ public class ProHttpSetName : BaseHttp
         {
             Log.LogError("设置名字出错：" + returnStr);
 
-            // A rejected name starts a fresh fetch, which sends a new SetName, so this too can
-            // repeat without limit.
-            GlobalData.Instance.GetNickName();
+            // A rejected name starts a fresh fetch, which sends a new SetName.
+            if (retryCount++ < MaxRetries)
+            {
+                GlobalData.Instance.GetNickName();
+            }
         }
     }
 

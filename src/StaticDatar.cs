@@ -62,8 +62,7 @@ public class JsonDic<T>
 
     public JsonDic(string _data)
     {
-        // An empty string gives a JSON object with no rows, which is how GetJson's empty fallback
-        // gets Count 0.
+        // GetJson's empty fallback passes "{}", a JSON object with no rows, so Count is 0.
         JsonData d = JsonMapper.ToObject(_data);
 
         _size = d.Count;
@@ -200,7 +199,7 @@ public class StaticDatar
             Debug.LogError("配置表为空：" + name);
 
             // An empty table is not cached, so the file is read again on every later call.
-            return new JsonDic<T>(string.Empty);
+            return new JsonDic<T>("{}");
         }
 
         JsonDic<T> _datar = new JsonDic<T>(json);
@@ -219,6 +218,7 @@ public class StaticDatar
         }
         // Text is round-tripped through UTF-8 bytes and comes back unchanged.
         string result = Encoding.UTF8.GetString(Encoding.UTF8.GetBytes(www.text));
+        www.Dispose();
         return result;
     }
 }

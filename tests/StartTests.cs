@@ -60,11 +60,12 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void UnknownIdGivesTheFirstRow()
+    public void UnknownIdGivesTheFirstRowAndATableWithoutAFileIsEmpty()
     {
         Start();
         Assert.Equal(1002, StaticDatar.Get.GetJson<SkinConfig>()[1002].id);
         Assert.Equal(1001, StaticDatar.Get.GetJson<SkinConfig>()[9999].id);
+        Assert.Equal(0, StaticDatar.Get.GetJson<ProGameData>().Count);
     }
 
     [Fact]

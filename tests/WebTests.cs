@@ -74,6 +74,12 @@ public class WebTests : GameTest
         Run("wait 0.1");
         Assert.Contains("[Error] 获取名字错误：{\"Description\":\"sign error\",\"result\":1}", log.ToString());
         Assert.True(SpinWait.SpinUntil(refused, 5000)); // the retry, refused again
+        // three retries, then no more
+        Func<int> errors = () => log.ToString().Split("获取名字错误").Length - 1;
+        RunUntil(() => errors() == 4);
+        Thread.Sleep(300);
+        Run("wait 0.5");
+        Assert.Equal(4, errors());
         Assert.Null(GlobalData.Instance.ProGameData.NickName);
     }
 
@@ -90,6 +96,8 @@ public class WebTests : GameTest
         IapMgr.getMe().userId = "player";
         HttpSetScores.getMe().SetScores("煎饼", 30);
         RunUntil(() => log.ToString().Contains("[\"煎饼\",\"30\"]"));
+        HttpSetScore.getMe().SetScore("煎饼", 40); // its Scores are JSON
+        RunUntil(() => log.ToString().Contains("[\"煎饼\",\"40\"]"));
         HttpGetRank.getMe().GetRank();
         RunUntil(() => log.ToString().Split(Environment.NewLine).Contains("2"));
         HttpGetScoreList.getMe().GetTopList(2);

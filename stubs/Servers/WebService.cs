@@ -1,8 +1,8 @@
 // Stand-in for the game's web service (CommonService/*.ashx, called by src/HttpMgr's clients, Http*.cs and
 // ProHttp*.cs): answers a signed GET with {"Description": …, "result": n} in GB2312. result 0 is done,
-// 1 is a wrong sign. It keeps the nicknames, game data and scores in memory and works the rank and top
-// lists out from them. Each name's sign is the MD5 of its fields in the order that name's caller signs
-// them, then the private key.
+// 1 is a wrong sign, 2 Scores that are not JSON. It keeps the nicknames, game data and scores in memory
+// and works the rank and top lists out from them. Each name's sign is the MD5 of its fields in the order
+// that name's caller signs them, then the private key.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -99,7 +99,15 @@ public class WebService : IDisposable
                 }
                 else
                 {
-                    description = Answer(name, q);
+                    try
+                    {
+                        description = Answer(name, q);
+                    }
+                    catch (JsonException)
+                    {
+                        description = "Scores error";
+                        result = 2;
+                    }
                 }
             }
             string text = description as string ?? JsonSerializer.Serialize(description, _json);
@@ -144,6 +152,7 @@ public class WebService : IDisposable
                 return new[] { q["NickName"], q["GameData"] };
             case "SaveScore":
             case "SaveScores":
+                JsonDocument.Parse(q["Scores"]).Dispose(); // Scores is JSON; anything else is refused
                 foreach (string type in q["Type"].Split('|'))
                 {
                     if (!_scores.ContainsKey(type))
