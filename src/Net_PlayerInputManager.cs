@@ -144,9 +144,8 @@ public class Net_PlayerInputManager : MonoBehaviour
         }
 
         // Angles are unsigned values from 0 to 180, so a and b together decide the sector. Each of
-        // right, up and left takes a 90° wedge, and whatever is left counts as down. For example,
-        // (0.7, 0.7) gives a = 45, which is not below 45; b is also 45, so it is also not up, and
-        // it falls through to down.
+        // right, up and left takes a 90° wedge, and whatever is left counts as down. An exact
+        // upward diagonal, such as (0.7, 0.7) with b = 45, counts as up.
         float a = Vector2.Angle(dir, Vector2.right);
         float b = Vector2.Angle(dir, Vector2.up);
 
@@ -156,7 +155,7 @@ public class Net_PlayerInputManager : MonoBehaviour
             return;
         }
         // up
-        if(b < 45){
+        if(b <= 45){
             W__.State.ChangeState(MMInput.ButtonStates.ButtonPressed);
             return;
         }

@@ -275,7 +275,7 @@ public class Net_ResultFood : BaseEntity
 
         if (!string.IsNullOrEmpty(path))
         {
-             // path assumes root is not null; the message below also reads root.m_objectId.
+             // path assumes root is not null.
              parent = root.transform.Find(path);
         }
 
@@ -284,7 +284,7 @@ public class Net_ResultFood : BaseEntity
 
         if (tyConfig.isRoomOwer())
         {
-            msgServerResultFood_SetParent.getMe().Send(root.m_objectId,syncobj.m_objectId,path);
+            msgServerResultFood_SetParent.getMe().Send(root != null ? root.m_objectId : 0,syncobj.m_objectId,path);
         }
    
     }

@@ -187,9 +187,8 @@ public class msgServerPlayerEnterKey : baseServerMsg
             bool result = _baseSyncObject.GetComponent<Net_EnterKeyRequest>().Request(baseEntity.GetObjId());
             if (result == false)
             {
-                // On a refused request the tip opens on the host's own UI only. Nothing is sent
-                // back to the client.
-                Singleton<TipUIManager>.Instance.Open<OperationTips>(false).SetTipsText("请正面走到桌子前！");
+                // A refused request's tip goes to the player that asked.
+                _baseSyncObject.GetComponent<Net_PlayerEntity>().Tips("请正面走到桌子前！");
             }
         }
     }

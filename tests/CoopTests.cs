@@ -171,8 +171,15 @@ public class CoopTests : GameTest
         Assert.Contains("Text: 销毁成功！", OtherShow());
         Assert.DoesNotContain("销毁成功！", Run("show"));
 
-        // the ExplainTable (six tables left, above) opens help on the player that asked
-        ClientUses("key A 3", Up, Vector2.up, x => x < -1.2f);
+        // six tables left, facing down, where no table is: the owner refuses, and the tip is the client's
+        int mark = Said().Length;
+        ClientUses("key A 3", Down, Vector2.down, x => x < -1.2f);
+        Assert.True(Step(10, () => Said(mark).Contains("e_basemsg_PlayerTips")));
+        Assert.Contains("Text: 请正面走到桌子前！", OtherShow());
+        Assert.DoesNotContain("请正面走到桌子前！", Run("show"));
+
+        // the ExplainTable (above) opens help on the player that asked
+        ClientUses(null, Up, Vector2.up, x => true);
         Assert.True(Step(10, () => Said().Contains("e_basemsg_ExplainTable_OpenUI")));
         Assert.Contains("UI_ShuoMing", OtherShow());
         Assert.Null(UI_ShuoMing.GetMe());
@@ -294,13 +301,13 @@ public class CoopTests : GameTest
         int right = Fight.rightPlayer.syncobj.m_objectId;
 
         // the client's player, placed by its sync frame and turned by its key, above the tables: nothing
-        // in front, so nothing bought and the owner is told to face a table
+        // in front, so nothing bought, and the tip to face a table is the client's, not the owner's
         Arrive(msgRoomCreateObject.getMe(), right, true, false, false, 1.5f, 3f, 0f, 0f, (int)objType.e_otherplayer, true);
         Arrive(msgServerPlayerAnimControllerKey.getMe(), right, (int)KeyCode.None, 0f, 1f);
         Run("wait 0.1");
         Assert.Equal(new Vector3(1.5f, 3f, 0f), Fight.rightPlayer.transform.position);
         Arrive(msgServerPlayerEnterKey.getMe(), right);
-        Assert.Contains("Text: 请正面走到桌子前！", Run("wait 0.1", "show"));
+        Assert.DoesNotContain("请正面走到桌子前！", Run("wait 0.1", "show"));
         Assert.Null(Fight.rightPlayer.handsGoods);
         Assert.Equal(100, Fight.RightSilver);
     }

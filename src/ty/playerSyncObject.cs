@@ -49,9 +49,9 @@ namespace ty
         void SendSyncMessage()
         {
 
-            // World scale (lossyScale) is sent here, together with this client's play id.
+            // Local scale is sent here, as receivers set localScale, together with this client's play id.
             msgServerPlayerSyncObject.getMe().sendto(
-                                                               _timeSinceLastSync, m_objectId, _transform.position, _transform.rotation, _transform.lossyScale, m_objType,
+                                                               _timeSinceLastSync, m_objectId, _transform.position, _transform.rotation, _transform.localScale, m_objType,
                                                                tyConfig.g_ty_playid);
             
     
