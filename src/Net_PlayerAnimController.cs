@@ -33,8 +33,7 @@ public class Net_PlayerAnimController : MonoBehaviour
 	}
 	/// <summary>
 	/// Ids 1001–1004 map to default, boy, girl and cat; any other id leaves curSkin as it was.
-	/// Every other skin is deactivated, but none is activated here, so the chosen one must already
-	/// be active.
+	/// The chosen skin is shown and every other one hidden.
 	/// </summary>
 	public void SetSkin(int skinid)
 	{
@@ -50,10 +49,7 @@ public class Net_PlayerAnimController : MonoBehaviour
 			curSkin = cat;
 		for (int i = 0; i < skins.Length; i++)
 		{
-			if (skins[i] != curSkin)
-			{
-				skins[i].gameObject.SetActive(false);
-			}
+			skins[i].gameObject.SetActive(skins[i] == curSkin);
 		}
 
 	}

@@ -92,6 +92,12 @@ public class PermutationAndCombination<T>
         }
         int[] b = new int[n];
         List<T[]> list = new List<T[]>();
+        if (n == 0)
+        {
+            // the one combination of none
+            list.Add(new T[0]);
+            return list;
+        }
         GetCombination(ref list, t, t.Length, n, b, n);
         return list;
     }

@@ -32,7 +32,7 @@ public class PlayerAnimController : MonoBehaviour
     public void SetSkin(int skinid)
     {
         // Any id other than 1001–1004 keeps the previous curSkin, which is null on first call, so
-        // all four skins are hidden and later animation calls throw.
+        // all four skins are hidden and later animation calls throw. Only curSkin is shown.
         var skinsList = new[] { defaultSkin, cat, girl, boy };
         if (skinid == 1001) curSkin = defaultSkin;
         if (skinid == 1002) curSkin = boy;
@@ -40,12 +40,7 @@ public class PlayerAnimController : MonoBehaviour
         if (skinid == 1004) curSkin = cat;
         for (int i = 0; i < skinsList.Length; i++)
         {
-            if (skinsList[i] != curSkin)
-            {
-                // Skins are only ever turned off here, never back on, so switching to a skin
-                // hidden before leaves it inactive.
-                skinsList[i].gameObject.SetActive(false);
-            }
+            skinsList[i].gameObject.SetActive(skinsList[i] == curSkin);
         }
     }
     private void Update()

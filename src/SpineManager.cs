@@ -5,11 +5,12 @@ public class SpineManager : Singleton<SpineManager>
 {
     public GameObject CreateAndPlayAnimNoPool(string path, string anim, Vector3 pos, Quaternion rot, Transform parent = null, bool loop = false, int trackindex = 0, float speed = 1.0f)
     {
-        // A missing prefab is only logged; the Instantiate below still runs with null.
+        // A missing prefab is logged and nothing is created.
         GameObject go = ResourcesManager.Load<GameObject>(path);
         if (go == null)
         {
             Debug.LogError("要播放的特效预制体没找到：" + path);
+            return null;
         }
 
         // With no parent the copy is placed under this manager's transform.
@@ -54,10 +55,11 @@ public class SpineManager : Singleton<SpineManager>
     }
     public void Destroy(GameObject go)
     {
-        // A null object is only logged and the next line still reads it.
+        // A null or already destroyed object is only logged.
         if (go == null)
         {
             Debug.Log("要销毁的speine不存在" + go);
+            return;
         }
         Object.Destroy(go.gameObject, 0.1f);
     }

@@ -23,7 +23,7 @@ public class UI_Out : MonoBehaviour
         Vector3 s = startValue;
         if (!isEnableStartValue)
         {
-            s = transform.position;
+            s = _transform.position;
         }
         _transform.position = s;
         startValue = s;

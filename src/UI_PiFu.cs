@@ -78,7 +78,7 @@ public class UI_PiFu : PhoneBaseUI
         }
         gold.text = GlobalData.Instance.ProGameData.GoldCoins + "";
 
-        // Preselects the skin currently worn; if none matches, curItem stays unset.
+        // Preselects the skin currently worn; if none matches, curItem stays unset and OK does nothing.
         InitCurSkinItem();
     }
 
@@ -118,6 +118,7 @@ public class UI_PiFu : PhoneBaseUI
 
     public void OK()
     {
+        if (curItem == null) return;
         switch (okState)
         {
             case OKBtnState.Buy:

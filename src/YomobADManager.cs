@@ -95,7 +95,7 @@ public class YomobADManager : MonoBehaviour
         }
         BaseYomobAd t;
         // Ads are looked up by the type's full name, so T must have been registered with Add
-        // first.
+        // first; an unknown one closes the loading UI again.
         if (adDics.TryGetValue(typeof(T).FullName, out t))
         {
             startload = true;
@@ -105,6 +105,7 @@ public class YomobADManager : MonoBehaviour
         else
         {
             Log.LogError("没有找到该类:" + typeof(T).FullName);
+            UI_Loading.ShowOrHide(false, null);
         }
     }
     private void Play(BaseYomobAd yomobAd)

@@ -63,7 +63,7 @@ public class baseState_idle : baseState
 {
     public baseState_idle()
     {
-        e_Type = StateType.e_fight;
+        e_Type = StateType.e_idle;
     }
     public override bool ExternalEvent(StateType key, string data)
     {
