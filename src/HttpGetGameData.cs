@@ -2,14 +2,14 @@ using System.Text;
 using LitJson;
 
 public class HttpGetGameData : BaseHttp {
-    private static HttpGetGameData g_logMgr;
+    private static HttpGetGameData g_me;
 
     public static HttpGetGameData getMe() {
-        if (g_logMgr == null) {
-            g_logMgr = new HttpGetGameData();
+        if (g_me == null) {
+            g_me = new HttpGetGameData();
         }
 
-        return g_logMgr;
+        return g_me;
     }
 
     /// <summary>

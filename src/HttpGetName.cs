@@ -3,14 +3,14 @@ using LitJson;
 
 public class HttpGetName : BaseHttp
 {
-    private static HttpGetName g_logMgr;
+    private static HttpGetName g_me;
 
     public static HttpGetName getMe() {
-        if (g_logMgr == null) {
-            g_logMgr = new HttpGetName();
+        if (g_me == null) {
+            g_me = new HttpGetName();
         }
 
-        return g_logMgr;
+        return g_me;
     }
 
     /// <summary>

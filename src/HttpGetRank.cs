@@ -2,14 +2,14 @@ using System.Text;
 using LitJson;
 
 public class HttpGetRank : BaseHttp {
-    private static HttpGetRank g_logMgr;
+    private static HttpGetRank g_me;
 
     public static HttpGetRank getMe() {
-        if (g_logMgr == null) {
-            g_logMgr = new HttpGetRank();
+        if (g_me == null) {
+            g_me = new HttpGetRank();
         }
 
-        return g_logMgr;
+        return g_me;
     }
 
     /// <summary>

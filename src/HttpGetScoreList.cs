@@ -2,14 +2,14 @@ using System.Text;
 using LitJson;
 
 public class HttpGetScoreList : BaseHttp {
-    private static HttpGetScoreList g_logMgr;
+    private static HttpGetScoreList g_me;
 
     public static HttpGetScoreList getMe() {
-        if (g_logMgr == null) {
-            g_logMgr = new HttpGetScoreList();
+        if (g_me == null) {
+            g_me = new HttpGetScoreList();
         }
 
-        return g_logMgr;
+        return g_me;
     }
 
     public HttpGetScoreList() {

@@ -3,14 +3,14 @@ using System.Text;
 using LitJson;
 
 public class HttpSetGameData : BaseHttp {
-    private static HttpSetGameData g_logMgr;
+    private static HttpSetGameData g_me;
 
     public static HttpSetGameData getMe() {
-        if (g_logMgr == null) {
-            g_logMgr = new HttpSetGameData();
+        if (g_me == null) {
+            g_me = new HttpSetGameData();
         }
 
-        return g_logMgr;
+        return g_me;
     }
 
     /// <summary>

@@ -4,14 +4,14 @@ using LitJson;
 using UnityEngine;
 
 public class HttpSetName : BaseHttp {
-    private static HttpSetName g_logMgr;
+    private static HttpSetName g_me;
 
     public static HttpSetName getMe() {
-        if (g_logMgr == null) {
-            g_logMgr = new HttpSetName();
+        if (g_me == null) {
+            g_me = new HttpSetName();
         }
 
-        return g_logMgr;
+        return g_me;
     }
 
     public HttpSetName() {

@@ -5,14 +5,14 @@ using LitJson;
 
 
 public class HttpSetScore : BaseHttp {
-    private static HttpSetScore g_logMgr;
+    private static HttpSetScore g_me;
 
     public static HttpSetScore getMe() {
-        if (g_logMgr == null) {
-            g_logMgr = new HttpSetScore();
+        if (g_me == null) {
+            g_me = new HttpSetScore();
         }
 
-        return g_logMgr;
+        return g_me;
     }
 
     public HttpSetScore() {

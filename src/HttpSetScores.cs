@@ -5,14 +5,14 @@ using LitJson;
 
 
 public class HttpSetScores : BaseHttp {
-    private static HttpSetScores g_logMgr;
+    private static HttpSetScores g_me;
 
     public static HttpSetScores getMe() {
-        if (g_logMgr == null) {
-            g_logMgr = new HttpSetScores();
+        if (g_me == null) {
+            g_me = new HttpSetScores();
         }
 
-        return g_logMgr;
+        return g_me;
     }
 
     public HttpSetScores() {

@@ -6,15 +6,15 @@ using UnityEngine;
 /// </summary>
 public class msgRoom_TwoGame_ChangeFightState : baseUserMsg
 {
-    private static msgRoom_TwoGame_ChangeFightState g_msglogin = null;
+    private static msgRoom_TwoGame_ChangeFightState g_me = null;
 
     public static msgRoom_TwoGame_ChangeFightState getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoom_TwoGame_ChangeFightState();
+            g_me = new msgRoom_TwoGame_ChangeFightState();
         }
-        return g_msglogin;
+        return g_me;
     }
 
     public msgRoom_TwoGame_ChangeFightState()
@@ -35,15 +35,15 @@ public class msgRoom_TwoGame_ChangeFightState : baseUserMsg
 
 public class msgServer_TwoGame_ChangeFightState : baseServerMsg
 {
-    private static msgServer_TwoGame_ChangeFightState g_msglogin = null;
+    private static msgServer_TwoGame_ChangeFightState g_me = null;
 
     public static msgServer_TwoGame_ChangeFightState getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServer_TwoGame_ChangeFightState();
+            g_me = new msgServer_TwoGame_ChangeFightState();
         }
-        return g_msglogin;
+        return g_me;
     }
 
     public msgServer_TwoGame_ChangeFightState()
@@ -69,15 +69,15 @@ public class msgServer_TwoGame_ChangeFightState : baseServerMsg
 /// </summary>
 public class msgRoom_TwoGame_Cooperation_FightTime : baseUserMsg
 {
-    private static msgRoom_TwoGame_Cooperation_FightTime g_msglogin = null;
+    private static msgRoom_TwoGame_Cooperation_FightTime g_me = null;
 
     public static msgRoom_TwoGame_Cooperation_FightTime getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoom_TwoGame_Cooperation_FightTime();
+            g_me = new msgRoom_TwoGame_Cooperation_FightTime();
         }
-        return g_msglogin;
+        return g_me;
     }
 
     public msgRoom_TwoGame_Cooperation_FightTime()
@@ -96,15 +96,15 @@ public class msgRoom_TwoGame_Cooperation_FightTime : baseUserMsg
 
 public class msgServer_TwoGame_Cooperation_FighTime : baseServerMsg
 {
-    private static msgServer_TwoGame_Cooperation_FighTime g_msglogin = null;
+    private static msgServer_TwoGame_Cooperation_FighTime g_me = null;
 
     public static msgServer_TwoGame_Cooperation_FighTime getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServer_TwoGame_Cooperation_FighTime();
+            g_me = new msgServer_TwoGame_Cooperation_FighTime();
         }
-        return g_msglogin;
+        return g_me;
     }
 
     public msgServer_TwoGame_Cooperation_FighTime()
@@ -125,15 +125,15 @@ public class msgServer_TwoGame_Cooperation_FighTime : baseServerMsg
 }
 public class msgRoom_TwoGame_VS_FightTime : baseUserMsg
 {
-    private static msgRoom_TwoGame_VS_FightTime g_msglogin = null;
+    private static msgRoom_TwoGame_VS_FightTime g_me = null;
 
     public static msgRoom_TwoGame_VS_FightTime getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoom_TwoGame_VS_FightTime();
+            g_me = new msgRoom_TwoGame_VS_FightTime();
         }
-        return g_msglogin;
+        return g_me;
     }
 
     public msgRoom_TwoGame_VS_FightTime()
@@ -154,15 +154,15 @@ public class msgRoom_TwoGame_VS_FightTime : baseUserMsg
 
 public class msgServer_TwoGame_VS_FighTime : baseServerMsg
 {
-    private static msgServer_TwoGame_VS_FighTime g_msglogin = null;
+    private static msgServer_TwoGame_VS_FighTime g_me = null;
 
     public static msgServer_TwoGame_VS_FighTime getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServer_TwoGame_VS_FighTime();
+            g_me = new msgServer_TwoGame_VS_FighTime();
         }
-        return g_msglogin;
+        return g_me;
     }
 
     public msgServer_TwoGame_VS_FighTime()

@@ -5,14 +5,14 @@ using ty;
 /// </summary>
 public class msgRoomFoodMaterialHide : ty.baseUserMsg
 {
-    static msgRoomFoodMaterialHide g_msglogin;
+    static msgRoomFoodMaterialHide g_me;
     public static msgRoomFoodMaterialHide getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoomFoodMaterialHide();
+            g_me = new msgRoomFoodMaterialHide();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgRoomFoodMaterialHide()
     {
@@ -33,14 +33,14 @@ public class msgRoomFoodMaterialHide : ty.baseUserMsg
 }
 public class msgServerFoodMaterialHide : ty.baseServerMsg
 {
-    static msgServerFoodMaterialHide g_msglogin;
+    static msgServerFoodMaterialHide g_me;
     public static msgServerFoodMaterialHide getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServerFoodMaterialHide();
+            g_me = new msgServerFoodMaterialHide();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgServerFoodMaterialHide()
     {
@@ -62,14 +62,14 @@ public class msgServerFoodMaterialHide : ty.baseServerMsg
 /// </summary>
 public class msgRoomFoodMaterialSetParent : ty.baseUserMsg
 {
-    static msgRoomFoodMaterialSetParent g_msglogin;
+    static msgRoomFoodMaterialSetParent g_me;
     public static msgRoomFoodMaterialSetParent getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoomFoodMaterialSetParent();
+            g_me = new msgRoomFoodMaterialSetParent();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgRoomFoodMaterialSetParent()
     {
@@ -96,14 +96,14 @@ public class msgRoomFoodMaterialSetParent : ty.baseUserMsg
 }
 public class msgServerFoodMaterialSetParent : ty.baseServerMsg
 {
-    static msgServerFoodMaterialSetParent g_msglogin;
+    static msgServerFoodMaterialSetParent g_me;
     public static msgServerFoodMaterialSetParent getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServerFoodMaterialSetParent();
+            g_me = new msgServerFoodMaterialSetParent();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgServerFoodMaterialSetParent()
     {
@@ -126,14 +126,14 @@ public class msgServerFoodMaterialSetParent : ty.baseServerMsg
 /// </summary>
 public class msgRoomFoodMaterial_SetParentAndPos : ty.baseUserMsg
 {
-    static msgRoomFoodMaterial_SetParentAndPos g_msglogin;
+    static msgRoomFoodMaterial_SetParentAndPos g_me;
     public static msgRoomFoodMaterial_SetParentAndPos getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoomFoodMaterial_SetParentAndPos();
+            g_me = new msgRoomFoodMaterial_SetParentAndPos();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgRoomFoodMaterial_SetParentAndPos()
     {
@@ -165,14 +165,14 @@ public class msgRoomFoodMaterial_SetParentAndPos : ty.baseUserMsg
 }
 public class msgServerFoodMaterial_SetParentAndPos : ty.baseServerMsg
 {
-    static msgServerFoodMaterial_SetParentAndPos g_msglogin;
+    static msgServerFoodMaterial_SetParentAndPos g_me;
     public static msgServerFoodMaterial_SetParentAndPos getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServerFoodMaterial_SetParentAndPos();
+            g_me = new msgServerFoodMaterial_SetParentAndPos();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgServerFoodMaterial_SetParentAndPos()
     {
@@ -198,14 +198,14 @@ public class msgServerFoodMaterial_SetParentAndPos : ty.baseServerMsg
 /// </summary>
 public class msgRoomFoodMaterial_SetSprite : ty.baseUserMsg
 {
-    static msgRoomFoodMaterial_SetSprite g_msglogin;
+    static msgRoomFoodMaterial_SetSprite g_me;
     public static msgRoomFoodMaterial_SetSprite getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoomFoodMaterial_SetSprite();
+            g_me = new msgRoomFoodMaterial_SetSprite();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgRoomFoodMaterial_SetSprite()
     {
@@ -226,14 +226,14 @@ public class msgRoomFoodMaterial_SetSprite : ty.baseUserMsg
 }
 public class msgServerFoodMaterial_SetSprite : ty.baseServerMsg
 {
-    static msgServerFoodMaterial_SetSprite g_msglogin;
+    static msgServerFoodMaterial_SetSprite g_me;
     public static msgServerFoodMaterial_SetSprite getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServerFoodMaterial_SetSprite();
+            g_me = new msgServerFoodMaterial_SetSprite();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgServerFoodMaterial_SetSprite()
     {

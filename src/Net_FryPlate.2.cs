@@ -5,14 +5,14 @@ using ty;
 /// </summary>
 public class msgRoomFryPlateShowHasFood : ty.baseUserMsg
 {
-    static msgRoomFryPlateShowHasFood g_msglogin;
+    static msgRoomFryPlateShowHasFood g_me;
     public static msgRoomFryPlateShowHasFood getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoomFryPlateShowHasFood();
+            g_me = new msgRoomFryPlateShowHasFood();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgRoomFryPlateShowHasFood()
     {
@@ -33,14 +33,14 @@ public class msgRoomFryPlateShowHasFood : ty.baseUserMsg
 }
 public class msgServerFryPlateShowHasFood : ty.baseServerMsg
 {
-    static msgServerFryPlateShowHasFood g_msglogin;
+    static msgServerFryPlateShowHasFood g_me;
     public static msgServerFryPlateShowHasFood getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServerFryPlateShowHasFood();
+            g_me = new msgServerFryPlateShowHasFood();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgServerFryPlateShowHasFood()
     {
@@ -62,14 +62,14 @@ public class msgServerFryPlateShowHasFood : ty.baseServerMsg
 /// </summary>
 public class msgRoomFryPlateShowNoFood : ty.baseUserMsg
 {
-    static msgRoomFryPlateShowNoFood g_msglogin;
+    static msgRoomFryPlateShowNoFood g_me;
     public static msgRoomFryPlateShowNoFood getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoomFryPlateShowNoFood();
+            g_me = new msgRoomFryPlateShowNoFood();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgRoomFryPlateShowNoFood()
     {
@@ -90,14 +90,14 @@ public class msgRoomFryPlateShowNoFood : ty.baseUserMsg
 }
 public class msgServerFryPlateShowNoFood : ty.baseServerMsg
 {
-    static msgServerFryPlateShowNoFood g_msglogin;
+    static msgServerFryPlateShowNoFood g_me;
     public static msgServerFryPlateShowNoFood getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServerFryPlateShowNoFood();
+            g_me = new msgServerFryPlateShowNoFood();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgServerFryPlateShowNoFood()
     {

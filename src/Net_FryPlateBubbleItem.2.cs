@@ -12,14 +12,14 @@ public class msgServerFryPlateBubbleItemMaskFillAmount : ty.baseServerMsg
     /// Lazily created shared instance. The same object is handed out on every getMe call, so it
     /// must hold no per-message state.
     /// </summary>
-    static msgServerFryPlateBubbleItemMaskFillAmount g_msglogin;
+    static msgServerFryPlateBubbleItemMaskFillAmount g_me;
     public static msgServerFryPlateBubbleItemMaskFillAmount getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServerFryPlateBubbleItemMaskFillAmount();
+            g_me = new msgServerFryPlateBubbleItemMaskFillAmount();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgServerFryPlateBubbleItemMaskFillAmount()
     {
@@ -45,14 +45,14 @@ public class msgServerFryPlateBubbleItemMaskFillAmount : ty.baseServerMsg
 /// </summary>
 public class msgRoomFryPlateBubbleItemOverDown : ty.baseUserMsg
 {
-    static msgRoomFryPlateBubbleItemOverDown g_msglogin;
+    static msgRoomFryPlateBubbleItemOverDown g_me;
     public static msgRoomFryPlateBubbleItemOverDown getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoomFryPlateBubbleItemOverDown();
+            g_me = new msgRoomFryPlateBubbleItemOverDown();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgRoomFryPlateBubbleItemOverDown()
     {
@@ -83,14 +83,14 @@ public class msgRoomFryPlateBubbleItemOverDown : ty.baseUserMsg
 /// </summary>
 public class msgServerFryPlateBubbleItemOverDown : ty.baseServerMsg
 {
-    static msgServerFryPlateBubbleItemOverDown g_msglogin;
+    static msgServerFryPlateBubbleItemOverDown g_me;
     public static msgServerFryPlateBubbleItemOverDown getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServerFryPlateBubbleItemOverDown();
+            g_me = new msgServerFryPlateBubbleItemOverDown();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgServerFryPlateBubbleItemOverDown()
     {
@@ -112,14 +112,14 @@ public class msgServerFryPlateBubbleItemOverDown : ty.baseServerMsg
 /// </summary>
 public class msgRoomFryPlateBubbleItemSetSprite : ty.baseUserMsg
 {
-    static msgRoomFryPlateBubbleItemSetSprite g_msglogin;
+    static msgRoomFryPlateBubbleItemSetSprite g_me;
     public static msgRoomFryPlateBubbleItemSetSprite getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoomFryPlateBubbleItemSetSprite();
+            g_me = new msgRoomFryPlateBubbleItemSetSprite();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgRoomFryPlateBubbleItemSetSprite()
     {
@@ -142,14 +142,14 @@ public class msgRoomFryPlateBubbleItemSetSprite : ty.baseUserMsg
 }
 public class msgServerFryPlateBubbleItemSetSprite : ty.baseServerMsg
 {
-    static msgServerFryPlateBubbleItemSetSprite g_msglogin;
+    static msgServerFryPlateBubbleItemSetSprite g_me;
     public static msgServerFryPlateBubbleItemSetSprite getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServerFryPlateBubbleItemSetSprite();
+            g_me = new msgServerFryPlateBubbleItemSetSprite();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgServerFryPlateBubbleItemSetSprite()
     {
@@ -172,14 +172,14 @@ public class msgServerFryPlateBubbleItemSetSprite : ty.baseServerMsg
 /// </summary>
 public class msgRoomFryPlateBubbleItemTimeText : ty.baseUserMsg
 {
-    static msgRoomFryPlateBubbleItemTimeText g_msglogin;
+    static msgRoomFryPlateBubbleItemTimeText g_me;
     public static msgRoomFryPlateBubbleItemTimeText getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoomFryPlateBubbleItemTimeText();
+            g_me = new msgRoomFryPlateBubbleItemTimeText();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgRoomFryPlateBubbleItemTimeText()
     {
@@ -201,14 +201,14 @@ public class msgRoomFryPlateBubbleItemTimeText : ty.baseUserMsg
 }
 public class msgServerFryPlateBubbleItemTimeText : ty.baseServerMsg
 {
-    static msgServerFryPlateBubbleItemTimeText g_msglogin;
+    static msgServerFryPlateBubbleItemTimeText g_me;
     public static msgServerFryPlateBubbleItemTimeText getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServerFryPlateBubbleItemTimeText();
+            g_me = new msgServerFryPlateBubbleItemTimeText();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgServerFryPlateBubbleItemTimeText()
     {
@@ -230,14 +230,14 @@ public class msgServerFryPlateBubbleItemTimeText : ty.baseServerMsg
 /// </summary>
 public class msgRoomFryPlateBubbleItemTimeTextColor : ty.baseUserMsg
 {
-    static msgRoomFryPlateBubbleItemTimeTextColor g_msglogin;
+    static msgRoomFryPlateBubbleItemTimeTextColor g_me;
     public static msgRoomFryPlateBubbleItemTimeTextColor getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoomFryPlateBubbleItemTimeTextColor();
+            g_me = new msgRoomFryPlateBubbleItemTimeTextColor();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgRoomFryPlateBubbleItemTimeTextColor()
     {
@@ -264,14 +264,14 @@ public class msgRoomFryPlateBubbleItemTimeTextColor : ty.baseUserMsg
 }
 public class msgServerFryPlateBubbleItemTimeTextColor : ty.baseServerMsg
 {
-    static msgServerFryPlateBubbleItemTimeTextColor g_msglogin;
+    static msgServerFryPlateBubbleItemTimeTextColor g_me;
     public static msgServerFryPlateBubbleItemTimeTextColor getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServerFryPlateBubbleItemTimeTextColor();
+            g_me = new msgServerFryPlateBubbleItemTimeTextColor();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgServerFryPlateBubbleItemTimeTextColor()
     {

@@ -8,8 +8,8 @@ using ty;
 /// </summary>
 public class msgRoomFryPlateBubbleCloseAndClear : baseUserMsg 
 {
-	static msgRoomFryPlateBubbleCloseAndClear g_msglogin = null;
-	public static msgRoomFryPlateBubbleCloseAndClear getMe() { if (g_msglogin == null) g_msglogin = new msgRoomFryPlateBubbleCloseAndClear(); return g_msglogin; }
+	static msgRoomFryPlateBubbleCloseAndClear g_me = null;
+	public static msgRoomFryPlateBubbleCloseAndClear getMe() { if (g_me == null) g_me = new msgRoomFryPlateBubbleCloseAndClear(); return g_me; }
 
 	public msgRoomFryPlateBubbleCloseAndClear()
 	{
@@ -31,8 +31,8 @@ public class msgRoomFryPlateBubbleCloseAndClear : baseUserMsg
 
 public class msgServerFryPlateBubbleCloseAndClear : baseServerMsg
 {
-	static msgServerFryPlateBubbleCloseAndClear g_msglogin = null;
-	public static msgServerFryPlateBubbleCloseAndClear getMe() { if (g_msglogin == null) g_msglogin = new msgServerFryPlateBubbleCloseAndClear(); return g_msglogin; }
+	static msgServerFryPlateBubbleCloseAndClear g_me = null;
+	public static msgServerFryPlateBubbleCloseAndClear getMe() { if (g_me == null) g_me = new msgServerFryPlateBubbleCloseAndClear(); return g_me; }
 
 	public msgServerFryPlateBubbleCloseAndClear()
 	{
@@ -55,8 +55,8 @@ public class msgServerFryPlateBubbleCloseAndClear : baseServerMsg
 /// </summary>
 public class msgRoomFryPlateBubbleSetX : baseUserMsg 
 {
-	static msgRoomFryPlateBubbleSetX g_msglogin = null;
-	public static msgRoomFryPlateBubbleSetX getMe() { if (g_msglogin == null) g_msglogin = new msgRoomFryPlateBubbleSetX(); return g_msglogin; }
+	static msgRoomFryPlateBubbleSetX g_me = null;
+	public static msgRoomFryPlateBubbleSetX getMe() { if (g_me == null) g_me = new msgRoomFryPlateBubbleSetX(); return g_me; }
 
 	public msgRoomFryPlateBubbleSetX()
 	{
@@ -77,8 +77,8 @@ public class msgRoomFryPlateBubbleSetX : baseUserMsg
 
 public class msgServerFryPlateBubbleSetX : baseServerMsg
 {
-	static msgServerFryPlateBubbleSetX g_msglogin = null;
-	public static msgServerFryPlateBubbleSetX getMe() { if (g_msglogin == null) g_msglogin = new msgServerFryPlateBubbleSetX(); return g_msglogin; }
+	static msgServerFryPlateBubbleSetX g_me = null;
+	public static msgServerFryPlateBubbleSetX getMe() { if (g_me == null) g_me = new msgServerFryPlateBubbleSetX(); return g_me; }
 
 	public msgServerFryPlateBubbleSetX()
 	{
@@ -102,8 +102,8 @@ public class msgServerFryPlateBubbleSetX : baseServerMsg
 /// </summary>
 public class msgRoomFryPlateBubbleShowOrHide : baseUserMsg 
 {
-	static msgRoomFryPlateBubbleShowOrHide g_msglogin = null;
-	public static msgRoomFryPlateBubbleShowOrHide getMe() { if (g_msglogin == null) g_msglogin = new msgRoomFryPlateBubbleShowOrHide(); return g_msglogin; }
+	static msgRoomFryPlateBubbleShowOrHide g_me = null;
+	public static msgRoomFryPlateBubbleShowOrHide getMe() { if (g_me == null) g_me = new msgRoomFryPlateBubbleShowOrHide(); return g_me; }
 
 	public msgRoomFryPlateBubbleShowOrHide()
 	{
@@ -130,8 +130,8 @@ public class msgRoomFryPlateBubbleShowOrHide : baseUserMsg
 
 public class msgServerFryPlateBubbleShowOrHide : baseServerMsg
 {
-	static msgServerFryPlateBubbleShowOrHide g_msglogin = null;
-	public static msgServerFryPlateBubbleShowOrHide getMe() { if (g_msglogin == null) g_msglogin = new msgServerFryPlateBubbleShowOrHide(); return g_msglogin; }
+	static msgServerFryPlateBubbleShowOrHide g_me = null;
+	public static msgServerFryPlateBubbleShowOrHide getMe() { if (g_me == null) g_me = new msgServerFryPlateBubbleShowOrHide(); return g_me; }
 	
 	public msgServerFryPlateBubbleShowOrHide()
 	{
@@ -156,8 +156,8 @@ public class msgServerFryPlateBubbleShowOrHide : baseServerMsg
 /// </summary>
 public class msgRoomFryPlateBubbleItemCreate : baseUserMsg 
 {
-	static msgRoomFryPlateBubbleItemCreate g_msglogin = null;
-	public static msgRoomFryPlateBubbleItemCreate getMe() { if (g_msglogin == null) g_msglogin = new msgRoomFryPlateBubbleItemCreate(); return g_msglogin; }
+	static msgRoomFryPlateBubbleItemCreate g_me = null;
+	public static msgRoomFryPlateBubbleItemCreate getMe() { if (g_me == null) g_me = new msgRoomFryPlateBubbleItemCreate(); return g_me; }
 
 	public msgRoomFryPlateBubbleItemCreate()
 	{
@@ -187,8 +187,8 @@ public class msgRoomFryPlateBubbleItemCreate : baseUserMsg
 
 public class msgServerFryPlateBubbleItemCreate : baseServerMsg
 {
-	static msgServerFryPlateBubbleItemCreate g_msglogin = null;
-	public static msgServerFryPlateBubbleItemCreate getMe() { if (g_msglogin == null) g_msglogin = new msgServerFryPlateBubbleItemCreate(); return g_msglogin; }
+	static msgServerFryPlateBubbleItemCreate g_me = null;
+	public static msgServerFryPlateBubbleItemCreate getMe() { if (g_me == null) g_me = new msgServerFryPlateBubbleItemCreate(); return g_me; }
 	
 	public msgServerFryPlateBubbleItemCreate()
 	{
@@ -215,8 +215,8 @@ public class msgServerFryPlateBubbleItemCreate : baseServerMsg
 /// </summary>
 public class msgRoomFryPlateBubbleItemMaskFillAmount : baseUserMsg 
 {
-	static msgRoomFryPlateBubbleItemMaskFillAmount g_msglogin = null;
-	public static msgRoomFryPlateBubbleItemMaskFillAmount getMe() { if (g_msglogin == null) g_msglogin = new msgRoomFryPlateBubbleItemMaskFillAmount(); return g_msglogin; }
+	static msgRoomFryPlateBubbleItemMaskFillAmount g_me = null;
+	public static msgRoomFryPlateBubbleItemMaskFillAmount getMe() { if (g_me == null) g_me = new msgRoomFryPlateBubbleItemMaskFillAmount(); return g_me; }
 
 	public msgRoomFryPlateBubbleItemMaskFillAmount()
 	{

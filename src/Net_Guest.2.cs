@@ -8,14 +8,14 @@ using UnityEngine.UI;
 /// </summary>
 public class msgRoomNPC_Guest_Create : ty.baseUserMsg
 {
-    static msgRoomNPC_Guest_Create g_msglogin;
+    static msgRoomNPC_Guest_Create g_me;
     public static msgRoomNPC_Guest_Create getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoomNPC_Guest_Create();
+            g_me = new msgRoomNPC_Guest_Create();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgRoomNPC_Guest_Create()
     {
@@ -46,14 +46,14 @@ public class msgRoomNPC_Guest_Create : ty.baseUserMsg
 }
 public class msgServerNPC_Guest_Create : ty.baseServerMsg
 {
-    static msgServerNPC_Guest_Create g_msglogin;
+    static msgServerNPC_Guest_Create g_me;
     public static msgServerNPC_Guest_Create getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServerNPC_Guest_Create();
+            g_me = new msgServerNPC_Guest_Create();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgServerNPC_Guest_Create()
     {
@@ -76,14 +76,14 @@ public class msgServerNPC_Guest_Create : ty.baseServerMsg
 /// </summary>
 public class msgRoomNPC_Guest_Emoji : ty.baseUserMsg
 {
-    static msgRoomNPC_Guest_Emoji g_msglogin;
+    static msgRoomNPC_Guest_Emoji g_me;
     public static msgRoomNPC_Guest_Emoji getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoomNPC_Guest_Emoji();
+            g_me = new msgRoomNPC_Guest_Emoji();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgRoomNPC_Guest_Emoji()
     {
@@ -111,14 +111,14 @@ public class msgRoomNPC_Guest_Emoji : ty.baseUserMsg
 }
 public class msgServerNPC_Guest_Emoji : ty.baseServerMsg
 {
-    static msgServerNPC_Guest_Emoji g_msglogin;
+    static msgServerNPC_Guest_Emoji g_me;
     public static msgServerNPC_Guest_Emoji getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServerNPC_Guest_Emoji();
+            g_me = new msgServerNPC_Guest_Emoji();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgServerNPC_Guest_Emoji()
     {
@@ -142,14 +142,14 @@ public class msgServerNPC_Guest_Emoji : ty.baseServerMsg
 /// </summary>
 public class msgRoomNPC_Guest_Init : ty.baseUserMsg
 {
-    static msgRoomNPC_Guest_Init g_msglogin;
+    static msgRoomNPC_Guest_Init g_me;
     public static msgRoomNPC_Guest_Init getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoomNPC_Guest_Init();
+            g_me = new msgRoomNPC_Guest_Init();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgRoomNPC_Guest_Init()
     {
@@ -182,14 +182,14 @@ public class msgRoomNPC_Guest_Init : ty.baseUserMsg
 }
 public class msgServerNPC_Guest_Init : ty.baseServerMsg
 {
-    static msgServerNPC_Guest_Init g_msglogin;
+    static msgServerNPC_Guest_Init g_me;
     public static msgServerNPC_Guest_Init getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServerNPC_Guest_Init();
+            g_me = new msgServerNPC_Guest_Init();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgServerNPC_Guest_Init()
     {
@@ -218,14 +218,14 @@ public class msgServerNPC_Guest_Init : ty.baseServerMsg
 /// </summary>
 public class msgRoomNPC_Guest_State : ty.baseUserMsg
 {
-    static msgRoomNPC_Guest_State g_msglogin;
+    static msgRoomNPC_Guest_State g_me;
     public static msgRoomNPC_Guest_State getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoomNPC_Guest_State();
+            g_me = new msgRoomNPC_Guest_State();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgRoomNPC_Guest_State()
     {
@@ -252,14 +252,14 @@ public class msgRoomNPC_Guest_State : ty.baseUserMsg
 }
 public class msgServerNPC_Guest_State : ty.baseServerMsg
 {
-    static msgServerNPC_Guest_State g_msglogin;
+    static msgServerNPC_Guest_State g_me;
     public static msgServerNPC_Guest_State getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServerNPC_Guest_State();
+            g_me = new msgServerNPC_Guest_State();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgServerNPC_Guest_State()
     {
@@ -281,14 +281,14 @@ public class msgServerNPC_Guest_State : ty.baseServerMsg
 /// </summary>
 public class msgRoomNPC_Guest_Thanks : ty.baseUserMsg
 {
-    static msgRoomNPC_Guest_Thanks g_msglogin;
+    static msgRoomNPC_Guest_Thanks g_me;
     public static msgRoomNPC_Guest_Thanks getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoomNPC_Guest_Thanks();
+            g_me = new msgRoomNPC_Guest_Thanks();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgRoomNPC_Guest_Thanks()
     {

@@ -8,15 +8,15 @@ using UnityEngine;
 /// </summary>
 public class msgRoom_Table_PutDownGoods : baseUserMsg
 {
-    private static msgRoom_Table_PutDownGoods g_msglogin = null;
+    private static msgRoom_Table_PutDownGoods g_me = null;
 
     public static msgRoom_Table_PutDownGoods getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoom_Table_PutDownGoods();
+            g_me = new msgRoom_Table_PutDownGoods();
         }
-        return g_msglogin;
+        return g_me;
     }
 
     public msgRoom_Table_PutDownGoods()
@@ -49,15 +49,15 @@ public class msgRoom_Table_PutDownGoods : baseUserMsg
 /// </summary>
 public class msgServer_Table_PutDownGoods : baseServerMsg
 {
-    private static msgServer_Table_PutDownGoods g_msglogin = null;
+    private static msgServer_Table_PutDownGoods g_me = null;
 
     public static msgServer_Table_PutDownGoods getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServer_Table_PutDownGoods();
+            g_me = new msgServer_Table_PutDownGoods();
         }
-        return g_msglogin;
+        return g_me;
     }
 
     public msgServer_Table_PutDownGoods()

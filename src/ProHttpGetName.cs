@@ -6,14 +6,14 @@ using Object = UnityEngine.Object;
 
 public class ProHttpGetName : BaseHttp
 {
-    static ProHttpGetName g_logMgr;
+    static ProHttpGetName g_me;
     public static ProHttpGetName getMe()
     {
-        if (g_logMgr == null)
+        if (g_me == null)
         {
-            g_logMgr = new ProHttpGetName();
+            g_me = new ProHttpGetName();
         }
-        return g_logMgr;
+        return g_me;
     }
     public ProHttpGetName()
     {
@@ -72,14 +72,14 @@ public class ProHttpGetName : BaseHttp
 
 public class ProHttpSetName : BaseHttp
 {
-    static ProHttpSetName g_logMgr;
+    static ProHttpSetName g_me;
     public static ProHttpSetName getMe()
     {
-        if (g_logMgr == null)
+        if (g_me == null)
         {
-            g_logMgr = new ProHttpSetName();
+            g_me = new ProHttpSetName();
         }
-        return g_logMgr;
+        return g_me;
     }
     public ProHttpSetName()
     {

@@ -6,14 +6,14 @@ using UnityEngine;
 /// </summary>
 public class msgRoomPlayerSetHandGoods : baseUserMsg
 {
-    static msgRoomPlayerSetHandGoods g_msglogin;
+    static msgRoomPlayerSetHandGoods g_me;
     public static msgRoomPlayerSetHandGoods getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoomPlayerSetHandGoods();
+            g_me = new msgRoomPlayerSetHandGoods();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgRoomPlayerSetHandGoods()
     {
@@ -47,14 +47,14 @@ public class msgRoomPlayerSetHandGoods : baseUserMsg
 /// </summary>
 public class msgServerPlayerSetHandGoods : baseServerMsg
 {
-    static msgServerPlayerSetHandGoods g_msglogin;
+    static msgServerPlayerSetHandGoods g_me;
     public static msgServerPlayerSetHandGoods getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServerPlayerSetHandGoods();
+            g_me = new msgServerPlayerSetHandGoods();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgServerPlayerSetHandGoods()
     {
@@ -77,14 +77,14 @@ public class msgServerPlayerSetHandGoods : baseServerMsg
 /// </summary>
 public class msgRoom_Player_ChangeSilverCoins : baseUserMsg
 {
-    static msgRoom_Player_ChangeSilverCoins g_msglogin;
+    static msgRoom_Player_ChangeSilverCoins g_me;
     public static msgRoom_Player_ChangeSilverCoins getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoom_Player_ChangeSilverCoins();
+            g_me = new msgRoom_Player_ChangeSilverCoins();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgRoom_Player_ChangeSilverCoins()
     {
@@ -113,14 +113,14 @@ public class msgRoom_Player_ChangeSilverCoins : baseUserMsg
 /// </summary>
 public class msgRoom_Player_SetSilverCoins : baseUserMsg
 {
-    static msgRoom_Player_SetSilverCoins g_msglogin;
+    static msgRoom_Player_SetSilverCoins g_me;
     public static msgRoom_Player_SetSilverCoins getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoom_Player_SetSilverCoins();
+            g_me = new msgRoom_Player_SetSilverCoins();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgRoom_Player_SetSilverCoins()
     {
@@ -146,14 +146,14 @@ public class msgRoom_Player_SetSilverCoins : baseUserMsg
 
 public class msgServer_Player_ChangeSilverCoins : baseServerMsg
 {
-    static msgServer_Player_ChangeSilverCoins g_msglogin;
+    static msgServer_Player_ChangeSilverCoins g_me;
     public static msgServer_Player_ChangeSilverCoins getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServer_Player_ChangeSilverCoins();
+            g_me = new msgServer_Player_ChangeSilverCoins();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgServer_Player_ChangeSilverCoins()
     {
@@ -175,14 +175,14 @@ public class msgServer_Player_ChangeSilverCoins : baseServerMsg
 
 public class msgServer_Player_SetSilverCoins : baseServerMsg
 {
-    static msgServer_Player_SetSilverCoins g_msglogin;
+    static msgServer_Player_SetSilverCoins g_me;
     public static msgServer_Player_SetSilverCoins getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServer_Player_SetSilverCoins();
+            g_me = new msgServer_Player_SetSilverCoins();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgServer_Player_SetSilverCoins()
     {

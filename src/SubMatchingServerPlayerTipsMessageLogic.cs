@@ -6,14 +6,14 @@ using UnityEngine;
 /// </summary>
 public class msgRoomPlayerTips : baseUserMsg
 {
-    static msgRoomPlayerTips g_msglogin;
+    static msgRoomPlayerTips g_me;
     public static msgRoomPlayerTips getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoomPlayerTips();
+            g_me = new msgRoomPlayerTips();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgRoomPlayerTips()
     {
@@ -38,14 +38,14 @@ public class msgRoomPlayerTips : baseUserMsg
 /// </summary>
 public class msgServerPlayerTips : baseServerMsg
 {
-    static msgServerPlayerTips g_msglogin;
+    static msgServerPlayerTips g_me;
     public static msgServerPlayerTips getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServerPlayerTips();
+            g_me = new msgServerPlayerTips();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgServerPlayerTips()
     {

@@ -6,14 +6,14 @@ using DG.Tweening;
 
 public class msgRoomResultFoodCreate : baseUserMsg
 {
-    static msgRoomResultFoodCreate g_msglogin;
+    static msgRoomResultFoodCreate g_me;
     public static msgRoomResultFoodCreate getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoomResultFoodCreate();
+            g_me = new msgRoomResultFoodCreate();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgRoomResultFoodCreate()
     {
@@ -54,14 +54,14 @@ public class msgRoomResultFoodCreate : baseUserMsg
 /// </summary>
 public class msgServerResultFoodCreate : baseServerMsg
 {
-    static msgServerResultFoodCreate g_msglogin;
+    static msgServerResultFoodCreate g_me;
     public static msgServerResultFoodCreate getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServerResultFoodCreate();
+            g_me = new msgServerResultFoodCreate();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgServerResultFoodCreate()
     {
@@ -87,14 +87,14 @@ public class msgServerResultFoodCreate : baseServerMsg
 
 public class msgRoomResultFood_SetParent : baseUserMsg
 {
-    static msgRoomResultFood_SetParent g_msglogin;
+    static msgRoomResultFood_SetParent g_me;
     public static msgRoomResultFood_SetParent getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoomResultFood_SetParent();
+            g_me = new msgRoomResultFood_SetParent();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgRoomResultFood_SetParent()
     {
@@ -129,14 +129,14 @@ public class msgRoomResultFood_SetParent : baseUserMsg
 /// </summary>
 public class msgServerResultFood_SetParent : baseServerMsg
 {
-    static msgServerResultFood_SetParent g_msglogin;
+    static msgServerResultFood_SetParent g_me;
     public static msgServerResultFood_SetParent getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServerResultFood_SetParent();
+            g_me = new msgServerResultFood_SetParent();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgServerResultFood_SetParent()
     {
@@ -160,14 +160,14 @@ public class msgServerResultFood_SetParent : baseServerMsg
 
 public class msgRoomResultFood_SetSprite : baseUserMsg
 {
-    static msgRoomResultFood_SetSprite g_msglogin;
+    static msgRoomResultFood_SetSprite g_me;
     public static msgRoomResultFood_SetSprite getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoomResultFood_SetSprite();
+            g_me = new msgRoomResultFood_SetSprite();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgRoomResultFood_SetSprite()
     {
@@ -198,14 +198,14 @@ public class msgRoomResultFood_SetSprite : baseUserMsg
 /// </summary>
 public class msgServerResultFood_SetSprite : baseServerMsg
 {
-    static msgServerResultFood_SetSprite g_msglogin;
+    static msgServerResultFood_SetSprite g_me;
     public static msgServerResultFood_SetSprite getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServerResultFood_SetSprite();
+            g_me = new msgServerResultFood_SetSprite();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgServerResultFood_SetSprite()
     {
@@ -224,14 +224,14 @@ public class msgServerResultFood_SetSprite : baseServerMsg
 
 public class msgRoomResultFoodShowOrHide : baseUserMsg
 {
-    static msgRoomResultFoodShowOrHide g_msglogin;
+    static msgRoomResultFoodShowOrHide g_me;
     public static msgRoomResultFoodShowOrHide getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoomResultFoodShowOrHide();
+            g_me = new msgRoomResultFoodShowOrHide();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgRoomResultFoodShowOrHide()
     {
@@ -265,14 +265,14 @@ public class msgRoomResultFoodShowOrHide : baseUserMsg
 /// </summary>
 public class msgServerResultFoodShowOrHide : baseServerMsg
 {
-    static msgServerResultFoodShowOrHide g_msglogin;
+    static msgServerResultFoodShowOrHide g_me;
     public static msgServerResultFoodShowOrHide getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServerResultFoodShowOrHide();
+            g_me = new msgServerResultFoodShowOrHide();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgServerResultFoodShowOrHide()
     {

@@ -8,14 +8,14 @@ using System.Collections.Generic;
 /// </summary>
 public class msgRoomEnterSceneSuccess : baseUserMsg
 {
-    static msgRoomEnterSceneSuccess g_msglogin;
+    static msgRoomEnterSceneSuccess g_me;
     public static msgRoomEnterSceneSuccess getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoomEnterSceneSuccess();
+            g_me = new msgRoomEnterSceneSuccess();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgRoomEnterSceneSuccess()
     {
@@ -53,14 +53,14 @@ public class msgRoomEnterSceneSuccess : baseUserMsg
 /// </summary>
 public class msgServerEnterSceneSuccess : baseServerMsg
 {
-    static msgServerEnterSceneSuccess g_msglogin;
+    static msgServerEnterSceneSuccess g_me;
     public static msgServerEnterSceneSuccess getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServerEnterSceneSuccess();
+            g_me = new msgServerEnterSceneSuccess();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgServerEnterSceneSuccess()
     {

@@ -6,14 +6,14 @@ using UnityEngine;
 /// </summary>
 public class msgRoomPiPeiData : baseUserMsg
 {
-    static msgRoomPiPeiData g_msglogin;
+    static msgRoomPiPeiData g_me;
     public static msgRoomPiPeiData getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoomPiPeiData();
+            g_me = new msgRoomPiPeiData();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgRoomPiPeiData()
     {
@@ -64,14 +64,14 @@ public class msgRoomPiPeiData : baseUserMsg
 /// </summary>
 public class msgServerPiPeiData : baseServerMsg
 {
-    static msgServerPiPeiData g_msglogin;
+    static msgServerPiPeiData g_me;
     public static msgServerPiPeiData getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServerPiPeiData();
+            g_me = new msgServerPiPeiData();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgServerPiPeiData()
     {

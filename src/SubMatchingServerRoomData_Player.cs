@@ -8,14 +8,14 @@ using DG.Tweening;
 /// </summary>
 public class msgRoomPlayerAnimControllerKey : baseUserMsg
 {
-    static msgRoomPlayerAnimControllerKey g_msglogin;
+    static msgRoomPlayerAnimControllerKey g_me;
     public static msgRoomPlayerAnimControllerKey getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoomPlayerAnimControllerKey();
+            g_me = new msgRoomPlayerAnimControllerKey();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgRoomPlayerAnimControllerKey()
     {
@@ -69,14 +69,14 @@ public class msgRoomPlayerAnimControllerKey : baseUserMsg
 /// </summary>
 public class msgServerPlayerAnimControllerKey : baseServerMsg
 {
-    static msgServerPlayerAnimControllerKey g_msglogin;
+    static msgServerPlayerAnimControllerKey g_me;
     public static msgServerPlayerAnimControllerKey getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServerPlayerAnimControllerKey();
+            g_me = new msgServerPlayerAnimControllerKey();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgServerPlayerAnimControllerKey()
     {
@@ -126,14 +126,14 @@ public class msgServerPlayerAnimControllerKey : baseServerMsg
 /// </summary>
 public class msgRoomPlayerEnterKey : baseUserMsg
 {
-    static msgRoomPlayerEnterKey g_msglogin;
+    static msgRoomPlayerEnterKey g_me;
     public static msgRoomPlayerEnterKey getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoomPlayerEnterKey();
+            g_me = new msgRoomPlayerEnterKey();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgRoomPlayerEnterKey()
     {
@@ -160,14 +160,14 @@ public class msgRoomPlayerEnterKey : baseUserMsg
 /// </summary>
 public class msgServerPlayerEnterKey : baseServerMsg
 {
-    static msgServerPlayerEnterKey g_msglogin;
+    static msgServerPlayerEnterKey g_me;
     public static msgServerPlayerEnterKey getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServerPlayerEnterKey();
+            g_me = new msgServerPlayerEnterKey();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgServerPlayerEnterKey()
     {

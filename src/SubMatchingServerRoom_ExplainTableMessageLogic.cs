@@ -6,14 +6,14 @@ using UnityEngine;
 /// </summary>
 public class msgRoom_ExplainTable_OpenUI : baseUserMsg
 {
-    static msgRoom_ExplainTable_OpenUI g_msglogin;
+    static msgRoom_ExplainTable_OpenUI g_me;
     public static msgRoom_ExplainTable_OpenUI getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgRoom_ExplainTable_OpenUI();
+            g_me = new msgRoom_ExplainTable_OpenUI();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgRoom_ExplainTable_OpenUI()
     {
@@ -38,14 +38,14 @@ public class msgRoom_ExplainTable_OpenUI : baseUserMsg
 /// </summary>
 public class msgServer_ExplainTable_OpenUI : baseServerMsg
 {
-    static msgServer_ExplainTable_OpenUI g_msglogin;
+    static msgServer_ExplainTable_OpenUI g_me;
     public static msgServer_ExplainTable_OpenUI getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServer_ExplainTable_OpenUI();
+            g_me = new msgServer_ExplainTable_OpenUI();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgServer_ExplainTable_OpenUI()
     {

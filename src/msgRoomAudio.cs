@@ -7,8 +7,8 @@ using ty;
 /// </summary>
 public class msgRoomAudio : baseUserMsg 
 {	
-	static msgRoomAudio g_msglogin = null;
-	public static msgRoomAudio getMe() { if (g_msglogin == null) g_msglogin = new msgRoomAudio(); return g_msglogin; }
+	static msgRoomAudio g_me = null;
+	public static msgRoomAudio getMe() { if (g_me == null) g_me = new msgRoomAudio(); return g_me; }
 	
 	public msgRoomAudio()
 	{

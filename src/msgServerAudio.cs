@@ -7,8 +7,8 @@ using ty;
 /// </summary>
 public class msgServerAudio : baseServerMsg
 {
-	static msgServerAudio g_msglogin = null;
-	public static msgServerAudio getMe() { if (g_msglogin == null) g_msglogin = new msgServerAudio(); return g_msglogin; }
+	static msgServerAudio g_me = null;
+	public static msgServerAudio getMe() { if (g_me == null) g_me = new msgServerAudio(); return g_me; }
 
 	public msgServerAudio()
 	{

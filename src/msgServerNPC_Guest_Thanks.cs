@@ -6,14 +6,14 @@ using ty;
 /// </summary>
 public class msgServerNPC_Guest_Thanks : baseServerMsg
 {
-    static msgServerNPC_Guest_Thanks g_msglogin;
+    static msgServerNPC_Guest_Thanks g_me;
     public static msgServerNPC_Guest_Thanks getMe()
     {
-        if (g_msglogin == null)
+        if (g_me == null)
         {
-            g_msglogin = new msgServerNPC_Guest_Thanks();
+            g_me = new msgServerNPC_Guest_Thanks();
         }
-        return g_msglogin;
+        return g_me;
     }
     public msgServerNPC_Guest_Thanks()
     {

@@ -8,18 +8,18 @@ using UnityEngine;
 class netAnalysis
 {
 
-    private static netAnalysis g_logMgr;
+    private static netAnalysis g_me;
 
     private string fullPath;
     private Dictionary<string, double> m_liuliang = new Dictionary<string, double>();
    public bool m_debug = true;
     public static netAnalysis getMe()
     {
-        if (g_logMgr == null)
+        if (g_me == null)
         {
-            g_logMgr = new netAnalysis();
+            g_me = new netAnalysis();
         }
-        return g_logMgr;
+        return g_me;
     }
     float mzongliu;//liu liang
     public void setdata(string type, float len) {

@@ -3,15 +3,15 @@ using DG.Tweening;
 
 class npcMgr
 {
-    static npcMgr g_itemData;
+    static npcMgr g_me;
 
     public static npcMgr getMe()
     {
-        if (g_itemData == null) {
-            g_itemData = new npcMgr();
+        if (g_me == null) {
+            g_me = new npcMgr();
         }
 
-        return g_itemData;
+        return g_me;
     }
 
     public npcMgr()

@@ -3,15 +3,15 @@ using UnityEngine;
 
 class playerMgr
 {
-    static playerMgr g_itemData;
+    static playerMgr g_me;
 
     public static playerMgr getMe()
     {
-        if (g_itemData == null) {
-            g_itemData = new playerMgr();
+        if (g_me == null) {
+            g_me = new playerMgr();
         }
 
-        return g_itemData;
+        return g_me;
     }
 
 

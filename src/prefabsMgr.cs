@@ -4,17 +4,17 @@ using DG.Tweening;
 //预设管理器
 class PrefabsMgr
 {
-    static PrefabsMgr g_logMgr = null;
+    static PrefabsMgr g_me = null;
     /// <summary>
     /// Created on first call and shared after that; nothing resets it.
     /// </summary>
     public static PrefabsMgr getMe()
     {
-        if (g_logMgr == null)
+        if (g_me == null)
         {
-            g_logMgr = new PrefabsMgr();
+            g_me = new PrefabsMgr();
         }
-        return g_logMgr;
+        return g_me;
     }
     //创建预设
     public GameObject createPrefab(string path, Vector3 position, Quaternion rotation)

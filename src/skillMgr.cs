@@ -3,14 +3,14 @@ using DG.Tweening;
 
 class skillMgr
 {
-    static skillMgr g_itemData;
+    static skillMgr g_me;
 
     public static skillMgr getMe()
     {
-        if (g_itemData == null) {
-            g_itemData = new skillMgr();
+        if (g_me == null) {
+            g_me = new skillMgr();
         }
 
-        return g_itemData;
+        return g_me;
     }
 }

@@ -8,14 +8,14 @@ namespace ty
     /// </summary>
     public class msgRoomCreateObject : baseUserMsg
     {
-        private static msgRoomCreateObject g_msglogin;
+        private static msgRoomCreateObject g_me;
         public static msgRoomCreateObject getMe()
         {
-            if (g_msglogin == null)
+            if (g_me == null)
             {
-                g_msglogin = new msgRoomCreateObject();
+                g_me = new msgRoomCreateObject();
             }
-            return g_msglogin;
+            return g_me;
         }
 
         int _lastid;
@@ -69,14 +69,14 @@ namespace ty
     /// </summary>
     public class msgServerRoomCreateObject : baseServerMsg
     {
-        private static msgServerRoomCreateObject g_msglogin;
+        private static msgServerRoomCreateObject g_me;
         public static msgServerRoomCreateObject getMe()
         {
-            if (g_msglogin == null)
+            if (g_me == null)
             {
-                g_msglogin = new msgServerRoomCreateObject();
+                g_me = new msgServerRoomCreateObject();
             }
-            return g_msglogin;
+            return g_me;
         }
 
         public msgServerRoomCreateObject()
@@ -98,14 +98,14 @@ namespace ty
     /// </summary>
     public class msgServerRoomSyncObject_ctoc : baseServerMsg
     {
-        private static msgServerRoomSyncObject_ctoc g_msglogin;
+        private static msgServerRoomSyncObject_ctoc g_me;
         public static msgServerRoomSyncObject_ctoc getMe()
         {
-            if (g_msglogin == null)
+            if (g_me == null)
             {
-                g_msglogin = new msgServerRoomSyncObject_ctoc();
+                g_me = new msgServerRoomSyncObject_ctoc();
             }
-            return g_msglogin;
+            return g_me;
         }
 
         public msgServerRoomSyncObject_ctoc()
@@ -156,14 +156,14 @@ namespace ty
     /// </summary>
     public class msgServerRoomSyncObject : baseServerMsg
     {
-        private static msgServerRoomSyncObject g_msglogin;
+        private static msgServerRoomSyncObject g_me;
         public static msgServerRoomSyncObject getMe()
         {
-            if (g_msglogin == null)
+            if (g_me == null)
             {
-                g_msglogin = new msgServerRoomSyncObject();
+                g_me = new msgServerRoomSyncObject();
             }
-            return g_msglogin;
+            return g_me;
         }
 
         public msgServerRoomSyncObject()
@@ -182,14 +182,14 @@ namespace ty
     /// </summary>
     public class msgServerPhysicSyncObj : baseServerMsg
     {
-        private static msgServerPhysicSyncObj g_msglogin;
+        private static msgServerPhysicSyncObj g_me;
         public static msgServerPhysicSyncObj getMe()
         {
-            if (g_msglogin == null)
+            if (g_me == null)
             {
-                g_msglogin = new msgServerPhysicSyncObj();
+                g_me = new msgServerPhysicSyncObj();
             }
-            return g_msglogin;
+            return g_me;
         }
 
         public msgServerPhysicSyncObj()
@@ -208,14 +208,14 @@ namespace ty
     /// </summary>
     public class msgServerPlayerSyncObject : baseServerMsg
     {
-        private static msgServerPlayerSyncObject g_msglogin;
+        private static msgServerPlayerSyncObject g_me;
         public static msgServerPlayerSyncObject getMe()
         {
-            if (g_msglogin == null)
+            if (g_me == null)
             {
-                g_msglogin = new msgServerPlayerSyncObject();
+                g_me = new msgServerPlayerSyncObject();
             }
-            return g_msglogin;
+            return g_me;
         }
 
         public msgServerPlayerSyncObject()
@@ -234,14 +234,14 @@ namespace ty
     /// </summary>
     public class msgServerRoomDeleteObject : baseServerMsg
     {
-        private static msgServerRoomDeleteObject g_msglogin;
+        private static msgServerRoomDeleteObject g_me;
         public static msgServerRoomDeleteObject getMe()
         {
-            if (g_msglogin == null)
+            if (g_me == null)
             {
-                g_msglogin = new msgServerRoomDeleteObject();
+                g_me = new msgServerRoomDeleteObject();
             }
-            return g_msglogin;
+            return g_me;
         }
 
         public msgServerRoomDeleteObject()

@@ -7,14 +7,14 @@ namespace ty
 {
     class msgRoomisDeleteObject : baseUserMsg
     {
-        private static msgRoomisDeleteObject g_msglogin;
+        private static msgRoomisDeleteObject g_me;
         public static msgRoomisDeleteObject getMe()
         {
-            if (g_msglogin == null)
+            if (g_me == null)
             {
-                g_msglogin = new msgRoomisDeleteObject();
+                g_me = new msgRoomisDeleteObject();
             }
-            return g_msglogin;
+            return g_me;
         }
         public msgRoomisDeleteObject()
         {
@@ -62,14 +62,14 @@ namespace ty
     }
     class msgRoomPlayerName : baseUserMsg
     {
-        private static msgRoomPlayerName g_msglogin;
+        private static msgRoomPlayerName g_me;
         public static msgRoomPlayerName getMe()
         {
-            if (g_msglogin == null)
+            if (g_me == null)
             {
-                g_msglogin = new msgRoomPlayerName();
+                g_me = new msgRoomPlayerName();
             }
-            return g_msglogin;
+            return g_me;
         }
         Dictionary<int, string> _namemap = new Dictionary<int, string>();
         public msgRoomPlayerName()
@@ -127,14 +127,14 @@ namespace ty
     }
     class msgRoomSendDataToOther : baseUserMsg
     {
-        private static msgRoomSendDataToOther g_msglogin;
+        private static msgRoomSendDataToOther g_me;
         public static msgRoomSendDataToOther getMe()
         {
-            if (g_msglogin == null)
+            if (g_me == null)
             {
-                g_msglogin = new msgRoomSendDataToOther();
+                g_me = new msgRoomSendDataToOther();
             }
-            return g_msglogin;
+            return g_me;
         }
         public msgRoomSendDataToOther()
         {
@@ -163,14 +163,14 @@ namespace ty
     }
     class msgRoomSendKeyToOther : baseUserMsg
     {
-        private static msgRoomSendKeyToOther g_msglogin;
+        private static msgRoomSendKeyToOther g_me;
         public static msgRoomSendKeyToOther getMe()
         {
-            if (g_msglogin == null)
+            if (g_me == null)
             {
-                g_msglogin = new msgRoomSendKeyToOther();
+                g_me = new msgRoomSendKeyToOther();
             }
-            return g_msglogin;
+            return g_me;
         }
         public msgRoomSendKeyToOther()
         {
@@ -188,14 +188,14 @@ namespace ty
     }
     class msgRoomSnycAllObj : baseUserMsg
     {
-        private static msgRoomSnycAllObj g_msglogin;
+        private static msgRoomSnycAllObj g_me;
         public static msgRoomSnycAllObj getMe()
         {
-            if (g_msglogin == null)
+            if (g_me == null)
             {
-                g_msglogin = new msgRoomSnycAllObj();
+                g_me = new msgRoomSnycAllObj();
             }
-            return g_msglogin;
+            return g_me;
         }
         public msgRoomSnycAllObj()
         {
@@ -233,14 +233,14 @@ namespace ty
     }
     class msgRoomSyncObject_ctoc : baseUserMsg
     {
-        private static msgRoomSyncObject_ctoc g_msglogin;
+        private static msgRoomSyncObject_ctoc g_me;
         public static msgRoomSyncObject_ctoc getMe()
         {
-            if (g_msglogin == null)
+            if (g_me == null)
             {
-                g_msglogin = new msgRoomSyncObject_ctoc();
+                g_me = new msgRoomSyncObject_ctoc();
             }
-            return g_msglogin;
+            return g_me;
         }
 
         /// <summary>
@@ -408,14 +408,14 @@ namespace ty
     }
     class msgUserPlayOut : baseUserMsg
     {
-        private static msgUserPlayOut g_msglogin;
+        private static msgUserPlayOut g_me;
         public static msgUserPlayOut getMe()
         {
-            if (g_msglogin == null)
+            if (g_me == null)
             {
-                g_msglogin = new msgUserPlayOut();
+                g_me = new msgUserPlayOut();
             }
-            return g_msglogin;
+            return g_me;
         }
 
         public msgUserPlayOut()

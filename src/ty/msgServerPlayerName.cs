@@ -6,14 +6,14 @@ namespace ty
     //设置用户姓名并通知（广播）给房间所有用户
     class msgServerPlayerName :baseServerMsg
     {
-        private static msgServerPlayerName g_msglogin = null;
+        private static msgServerPlayerName g_me = null;
         public static msgServerPlayerName getMe()
         {
-            if (g_msglogin == null)
+            if (g_me == null)
             {
-                g_msglogin = new msgServerPlayerName();
+                g_me = new msgServerPlayerName();
             }
-            return g_msglogin;
+            return g_me;
         }
 
         public msgServerPlayerName()

@@ -8,17 +8,17 @@ namespace ty
 {
     class serverLogic
     {
-        private static serverLogic g_websocketMgr = null;
+        private static serverLogic g_me = null;
         /// <summary>
         /// The instance is created on the first call, and every caller shares it.
         /// </summary>
         public static serverLogic getMe()
         {
-            if (g_websocketMgr == null)
+            if (g_me == null)
             {
-                g_websocketMgr = new serverLogic();
+                g_me = new serverLogic();
             }
-            return g_websocketMgr;
+            return g_me;
         }
 
         private void init()
