@@ -15,9 +15,9 @@ public class SpineManager : Singleton<SpineManager>
 
         // With no parent the copy is placed under this manager's transform.
         if (parent != null)
-            go = Instantiate(go, pos, rot, parent) as GameObject;
+            go = Instantiate(go, pos, rot, parent);
         else
-            go = Instantiate(go, pos, rot, this.transform) as GameObject;
+            go = Instantiate(go, pos, rot, this.transform);
 
         // The prefab must have a child named "root" carrying basespine.
         basespine spine = go.transform.Find("root").GetComponent<basespine>();
