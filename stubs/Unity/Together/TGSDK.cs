@@ -26,7 +26,6 @@ namespace Together
         public static bool CloseWithAward = true;
         /// <summary>Whether showing a ready ad fails.</summary>
         public static bool ShowFails = false;
-        /// <summary>The banner, debug and report calls made, as "Method scene".</summary>
 
         private const string AdName = "award video";
         private static readonly Queue<Action> pending = new Queue<Action>();

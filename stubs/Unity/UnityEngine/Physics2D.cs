@@ -20,7 +20,7 @@ namespace UnityEngine
             {
                 var s = transform.lossyScale;
                 var c = transform.position + new Vector3(offset.x * s.x, offset.y * s.y, 0);
-                return new Bounds(new Vector3(c.x, c.y, c.z), new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), 0));
+                return new Bounds(c, new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), 0));
             }
         }
     }
