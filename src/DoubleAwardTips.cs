@@ -27,11 +27,8 @@ public class DoubleAwardTips : BaseTipUI
     /// </summary>
     public DoubleAwardTips SetTipsText(int gold, Vector3 worldTargetPos = default)
     {
-        string isGet = "";
-        Color tipsColor = Color.green;
-        isGet = "+ " + gold;
-        tipsText.color = tipsColor;
-        tipsText.text = isGet;
+        tipsText.color = Color.green;
+        tipsText.text = "+ " + gold;
 
         transform.position = worldTargetPos;
         return this;

@@ -258,8 +258,7 @@ public class GlobalData : MonoBehaviour
     private void LoadMode()
     {
         JsonData jsondata = JsonMapper.ToObject(IOHelper.LoadJson(Application.streamingAssetsPath + "/JsonData/Version.txt"));
-        int mode = (int)jsondata["version"];
-        Mode = mode;
+        Mode = (int)jsondata["version"];
     }
    
     #endregion

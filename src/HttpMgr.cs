@@ -120,8 +120,7 @@ public class HttpMgr : Singleton<HttpMgr> {
         Encoding gb2312 = Encoding.GetEncoding("GB2312");
         byte[] buff1 = gb2312.GetBytes(str);
         buff1 = Encoding.Convert(gb2312, utf8, buff1);
-        str = utf8.GetString(buff1);
-        return str;
+        return utf8.GetString(buff1);
     }
 
 

@@ -37,13 +37,10 @@ public class UI_MainMenu : PhoneBaseUI
             skeleton = GetComponentInChildren<SkeletonGraphic>();
             // The loop animation is scheduled to start 0.2 s before the intro "jianbing" ends.
             StartCoroutine(BoFang());
-            string gold = null;
             // Gold is left blank when no save data is loaded.
             if (GlobalData.Instance.ProGameData != null)
             {
-                gold = GlobalData.Instance.ProGameData.GoldCoins.ToString();
-
-                m_gold.text = gold;
+                m_gold.text = GlobalData.Instance.ProGameData.GoldCoins.ToString();
             }
 
     }
@@ -56,12 +53,9 @@ public class UI_MainMenu : PhoneBaseUI
 
     public void JianFen()
     {        
-        string gold = null;
         if (GlobalData.Instance.ProGameData != null)
         {
-            gold = GlobalData.Instance.ProGameData.GoldCoins.ToString();
-
-            m_gold.text = gold;
+            m_gold.text = GlobalData.Instance.ProGameData.GoldCoins.ToString();
         }
     }
 

@@ -39,9 +39,8 @@ public class UI_Quit : PhoneBaseUI
 
     void Sure()
     {
-        var ui_mean = UI_MainMenu.GetMe();
         // The main menu being found marks that scene.
-        if (ui_mean)
+        if (UI_MainMenu.GetMe())
         {
            Application.Quit();
         }

@@ -19,6 +19,6 @@ public class UI_Scale : MonoBehaviour
     }
     private void Start()
     {
-        var tweener = _transform.DOScale(endValue, time).SetLoops(LoopCount).SetEase(type).SetDelay(delayTime).SetUpdate(true);
+        _transform.DOScale(endValue, time).SetLoops(LoopCount).SetEase(type).SetDelay(delayTime).SetUpdate(true);
     }
 }

@@ -215,8 +215,7 @@ public class UI_ShengLiOrBai : PhoneBaseUI
                 giveCoin = curSilver;
             }
             GlobalData.Instance.AddOrSetGoldCoin(giveCoin, true);
-            var tips = Singleton<TipUIManager>.Instance.Open<DoubleAwardTips>();
-            tips.SetTipsText(giveCoin);
+            Singleton<TipUIManager>.Instance.Open<DoubleAwardTips>().SetTipsText(giveCoin);
         }
     }
 

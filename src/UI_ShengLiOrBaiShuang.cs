@@ -201,8 +201,7 @@ public class UI_ShengLiOrBaiShuang : PhoneBaseUI
                 giveCoin = Singleton<Net_CooperationFightManager>.Instance.GetMyPlayer().SilverCoins;
             }
             GlobalData.Instance.AddOrSetGoldCoin(giveCoin, true);
-            var tips = Singleton<TipUIManager>.Instance.Open<DoubleAwardTips>();
-            tips.SetTipsText( giveCoin);
+            Singleton<TipUIManager>.Instance.Open<DoubleAwardTips>().SetTipsText( giveCoin);
         }
     }
 
