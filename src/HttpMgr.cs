@@ -7,7 +7,7 @@ using UnityEngine;
 public class baseThreadData {
     public string m_type;
     public string str;
-    public bool iserror;
+    public bool isok;
 }
 
 public class HttpMgr : Singleton<HttpMgr> {
@@ -40,11 +40,11 @@ public class HttpMgr : Singleton<HttpMgr> {
         _BaseHttpMap.Add(ProHttpSetName.getMe()._type, ProHttpSetName.getMe());
     }
 
-    public void httpMsgHandle(string _type, string data, bool iserror) {
+    public void httpMsgHandle(string _type, string data, bool isok) {
         baseThreadData td = new baseThreadData();
         td.m_type = _type;
         td.str = data;
-        td.iserror = iserror;
+        td.isok = isok;
         lock (m_threadqueue) {
             m_threadqueue.Enqueue(td);
         }
@@ -57,7 +57,7 @@ public class HttpMgr : Singleton<HttpMgr> {
                 BaseHttp baseHttp;
                 _BaseHttpMap.TryGetValue(msgData.m_type, out baseHttp);
                 if (baseHttp != null) {
-                    if (msgData.iserror) {
+                    if (msgData.isok) {
                         baseHttp.ExecuteJosnOk(msgData.str);
                     }
                     else {
