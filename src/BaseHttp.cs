@@ -30,24 +30,24 @@ public abstract class BaseHttp {
         using (StreamReader httpWebStreamReader = new StreamReader(response.GetResponseStream(),
                    Encoding.GetEncoding("GB2312"))) {
             bool sckipKg = false;
-            int jsonCount = httpWebStreamReader.Read();
+            int charCode = httpWebStreamReader.Read();
             char chs;
             StringBuilder sb = new StringBuilder();
-            while (jsonCount != -1) {
+            while (charCode != -1) {
                 if (!sckipKg) {
-                    if (jsonCount == '{') {
+                    if (charCode == '{') {
                         sckipKg = true;
                     }
                     else {
-                        jsonCount = httpWebStreamReader.Read();
+                        charCode = httpWebStreamReader.Read();
                         continue;
                     }
                 }
 
-                chs = Convert.ToChar(jsonCount);
+                chs = Convert.ToChar(charCode);
                 sb.Append(chs);
 
-                jsonCount = httpWebStreamReader.Read();
+                charCode = httpWebStreamReader.Read();
             }
 
             httpWebStreamReader.Close();
@@ -58,11 +58,11 @@ public abstract class BaseHttp {
     }
 
 
-    public static void AsyncGetWithWebRequest(string url, BaseHttp _ipDetails) {
+    public static void AsyncGetWithWebRequest(string url, BaseHttp http) {
         ServicePointManager.DefaultConnectionLimit = 200;
         var webRequest = (HttpWebRequest) WebRequest.Create(new Uri(url));
 
-        webRequest.BeginGetResponse(new AsyncCallback(_ipDetails.ReadCallback),
+        webRequest.BeginGetResponse(new AsyncCallback(http.ReadCallback),
             webRequest);
     }
 
