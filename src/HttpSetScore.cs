@@ -39,10 +39,10 @@ public class HttpSetScore : BaseHttp {
         dataurl = HttpMgr.AddWord(dataurl, "Type", "score");
 
 
-        JsonData ifram = new JsonData();
-        ifram["score"] = _score;
+        JsonData entry = new JsonData();
+        entry["score"] = _score;
         System.Collections.ArrayList ja = new System.Collections.ArrayList();
-        ja.Add(ifram);
+        ja.Add(entry);
         dataurl = HttpMgr.AddWord(dataurl, "Scores", JsonMapper.ToJson(ja));
 
         StringBuilder sw = new StringBuilder();

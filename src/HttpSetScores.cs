@@ -43,9 +43,9 @@ public class HttpSetScores : BaseHttp {
         ja.Add(a1);
         ja.Add(a2);
         ja.Add(a3);
-        string ifram = JsonMapper.ToJson(ja);
+        string scores = JsonMapper.ToJson(ja);
         dataurl = HttpMgr.AddWord(dataurl, "Score", _score.ToString());
-        dataurl = HttpMgr.AddWord(dataurl, "Scores", ifram);
+        dataurl = HttpMgr.AddWord(dataurl, "Scores", scores);
         dataurl = HttpMgr.AddWord(dataurl, "Type", "Count|Winper|level");
 
         StringBuilder sw = new StringBuilder();
@@ -54,7 +54,7 @@ public class HttpSetScores : BaseHttp {
         sw.Append(Singleton<IapMgr>.getMe().gameId);
         sw.Append(name1);
         sw.Append(_score);
-        sw.Append(ifram);
+        sw.Append(scores);
         sw.Append("Count|Winper|level");
         sw.Append(Singleton<IapMgr>.getMe().privateKey);
         dataurl = HttpMgr.AddWord(dataurl, "sign", HttpMgr.EncryptWithMD5(sw.ToString()));

@@ -27,20 +27,20 @@ public class SilverTips : BaseTipUI
 
     public SilverTips SetTipsText(int silver, Vector3 worldTargetPos = default) 
     {
-        string isGet = "";
+        string text = "";
         Color tipsColor = Color.green;
         if (silver >= 0)
         {
-            isGet = "+ " + silver;
+            text = "+ " + silver;
         }
         else
         {
             // Negative values already carry their minus sign, so no prefix is added.
-            isGet = silver + "";
+            text = silver + "";
             tipsColor = Color.red;
         }
         tipsText.color = tipsColor;
-        tipsText.text = isGet;
+        tipsText.text = text;
 
 
         // Positions the UI rect at the given world point through the shared transform helper.
