@@ -155,7 +155,7 @@ public class FSM<T>
         FSMBaseState<T> state;
         if (stateDic.TryGetValue(t.FullName, out state))
         {
-            return (FSMBaseState<T>)state;
+            return state;
         }
         return null;
     }

@@ -103,7 +103,7 @@ public class BaseFoodMaterial : BaseEntity
     {
         // Config is looked up with the type's numeric value, so each config id must equal its enum
         // value.
-        FoodMaterialConfig config = FoodMaterialManager.Instance.GetConfig((FoodMaterialType)this._FoodMaterialType);
+        FoodMaterialConfig config = FoodMaterialManager.Instance.GetConfig(this._FoodMaterialType);
         this.id = config.id;
         this.cost = config.cost;
         this.sellingPrice = config.sellingPrice;
@@ -187,13 +187,11 @@ public class BaseFoodMaterial : BaseEntity
 
     public string GetImgNameNormal()
     {
-        string imgName = StaticDatar.Get.GetJson<FoodMaterialConfig>()[id].imgBubbleNormal;
-        return imgName;
+        return StaticDatar.Get.GetJson<FoodMaterialConfig>()[id].imgBubbleNormal;
     }
     public static string GetImgNameNormal(FoodMaterialType type)
     {
-        string imgName = StaticDatar.Get.GetJson<FoodMaterialConfig>()[(int)type].imgBubbleNormal;
-        return imgName;
+        return StaticDatar.Get.GetJson<FoodMaterialConfig>()[(int)type].imgBubbleNormal;
     }
 
     public string GetBubbleImgNameOfState()

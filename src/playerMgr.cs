@@ -44,15 +44,13 @@ class playerMgr
 
     public basePlayer getOhtherPlayer()
     {
-        basePlayer data1 = null;
         foreach (var item in _basePlayerMap) {
             if (ty.tyConfig.g_ty_playid != item.Key) {
-                data1 = item.Value;
                 return item.Value;
             }
         }
 
-        return data1;
+        return null;
     }
 
     public basePlayer getMyPlayer()
