@@ -159,8 +159,8 @@ public partial class EnterKeyRequest : MonoBehaviour
         // Total span of the fan: with 3 rays at 0.15 the span is 0.3, and the start is shifted
         // back by half of it, 0.15, to centre the fan.
         var rayInterval = forwardCenterRayInterval * (forwardCenterRayNum - 1);
-        Vector2 center = Vector2.zero;
-        Vector2 origin;
+        Vector2 step = Vector2.zero;
+        Vector2 dir;
 
         if (orientation == Vector2.up)
         {
@@ -170,21 +170,21 @@ public partial class EnterKeyRequest : MonoBehaviour
             start = raycastOrigins.upCenter;
             float xposi = start.x - rayInterval / 2;
             start = new Vector2(xposi, start.y);
-            center = new Vector2(forwardCenterRayInterval * forwardCenterRayMulti, 0);
+            step = new Vector2(forwardCenterRayInterval * forwardCenterRayMulti, 0);
         }
         else if (orientation == Vector2.right)
         {
             start = raycastOrigins.middleRight;
-            float xposi = start.y - rayInterval / 2;
-            start = new Vector2(start.x, xposi);
-            center = new Vector2(0, forwardCenterRayInterval);
+            float yposi = start.y - rayInterval / 2;
+            start = new Vector2(start.x, yposi);
+            step = new Vector2(0, forwardCenterRayInterval);
         }
         else if (orientation == Vector2.left)
         {
             start = raycastOrigins.middleLeft;
-            float xposi = start.y - rayInterval / 2;
-            start = new Vector2(start.x, xposi);
-            center = new Vector2(0, forwardCenterRayInterval);
+            float yposi = start.y - rayInterval / 2;
+            start = new Vector2(start.x, yposi);
+            step = new Vector2(0, forwardCenterRayInterval);
         }
         else
         {
@@ -192,15 +192,15 @@ public partial class EnterKeyRequest : MonoBehaviour
             start = raycastOrigins.downCenter;
             float xposi = start.x - rayInterval / 2;
             start = new Vector2(xposi, start.y);
-            center = new Vector2(forwardCenterRayInterval * forwardCenterRayMulti, 0);
+            step = new Vector2(forwardCenterRayInterval * forwardCenterRayMulti, 0);
         }
         // The direction vector has length rayDistance, but Raycast normalises it and limits by the
         // distance argument, so only its direction matters.
-        origin = orientation * rayDistance;
+        dir = orientation * rayDistance;
         for (int i = 0; i < forwardCenterRayNum; i++)
         {
-            DrawRay(start + i * center, origin, forwardCenterColor);
-            RaycastHit2D result = Physics2D.Raycast(start + i * center, origin, rayDistance, platformMask);
+            DrawRay(start + i * step, dir, forwardCenterColor);
+            RaycastHit2D result = Physics2D.Raycast(start + i * step, dir, rayDistance, platformMask);
             // Rays are tried in order and only the first hit of the fan is kept, so the ray
             // nearest the start point takes priority.
             if (result)
@@ -216,7 +216,7 @@ public partial class EnterKeyRequest : MonoBehaviour
         // In the side fans rayInterval is computed but never used to place the start; rays step
         // inward from a box corner instead.
         var rayInterval = forwardLeftRayInterval * (forwardLeftRayNum - 1);
-        Vector2 center = Vector2.zero;
+        Vector2 step = Vector2.zero;
 
         if (orientation == Vector2.up)
         {
@@ -224,29 +224,29 @@ public partial class EnterKeyRequest : MonoBehaviour
             // The left fan starts at the box corner on the player's left for each facing and steps
             // towards the middle.
             start = raycastOrigins.upLeft;
-            center = new Vector2(forwardLeftRayInterval * forwardLeftRayMulti, 0);
+            step = new Vector2(forwardLeftRayInterval * forwardLeftRayMulti, 0);
         }
         else if (orientation == Vector2.right)
         {
             start = raycastOrigins.upRight;
-            center = new Vector2(0, -1 * forwardLeftRayInterval);
+            step = new Vector2(0, -1 * forwardLeftRayInterval);
         }
         else if (orientation == Vector2.left)
         {
             start = raycastOrigins.downLeft;
-            center = new Vector2(0, forwardLeftRayInterval);
+            step = new Vector2(0, forwardLeftRayInterval);
         }
         else
         {
             rayInterval *= forwardCenterRayMulti;
             start = raycastOrigins.downRight;
-            center = new Vector2(-1 * forwardLeftRayInterval * forwardLeftRayMulti, 0);
+            step = new Vector2(-1 * forwardLeftRayInterval * forwardLeftRayMulti, 0);
         }
-        var origin = orientation * rayDistance;
+        var dir = orientation * rayDistance;
         for (int i = 0; i < forwardLeftRayNum; i++)
         {
-            DrawRay(start + i * center, origin, forwardLeftColor);
-            RaycastHit2D result = Physics2D.Raycast(start + i * center, origin, rayDistance, platformMask);
+            DrawRay(start + i * step, dir, forwardLeftColor);
+            RaycastHit2D result = Physics2D.Raycast(start + i * step, dir, rayDistance, platformMask);
             if (result)
             {
                 _forwardRaycastHitsThisFrame_Left = result;
@@ -258,36 +258,36 @@ public partial class EnterKeyRequest : MonoBehaviour
     {
         var start = Vector2.zero;
         var rayInterval = forwardRightRayInterval * (forwardRightRayNum - 1);
-        Vector2 center = Vector2.zero;
+        Vector2 step = Vector2.zero;
 
         if (orientation == Vector2.up)
         {
             rayInterval *= forwardCenterRayMulti;
             // Mirror of the left fan: this one starts at the corner on the player's right.
             start = raycastOrigins.upRight;
-            center = new Vector2(-1 * forwardRightRayInterval * forwardRightRayMulti, 0);
+            step = new Vector2(-1 * forwardRightRayInterval * forwardRightRayMulti, 0);
         }
         else if (orientation == Vector2.right)
         {
             start = raycastOrigins.downRight;
-            center = new Vector2(0, forwardRightRayInterval);
+            step = new Vector2(0, forwardRightRayInterval);
         }
         else if (orientation == Vector2.left)
         {
             start = raycastOrigins.upLeft;
-            center = new Vector2(0, -1 * forwardRightRayInterval);
+            step = new Vector2(0, -1 * forwardRightRayInterval);
         }
         else
         {
             rayInterval *= forwardRightRayMulti;
             start = raycastOrigins.downLeft;
-            center = new Vector2(forwardRightRayInterval * forwardRightRayMulti, 0);
+            step = new Vector2(forwardRightRayInterval * forwardRightRayMulti, 0);
         }
-        var origin = orientation * rayDistance;
+        var dir = orientation * rayDistance;
         for (int i = 0; i < forwardRightRayNum; i++)
         {
-            DrawRay(start + i * center, origin, forwardRightColor);
-            RaycastHit2D result = Physics2D.Raycast(start + i * center, origin, rayDistance, platformMask);
+            DrawRay(start + i * step, dir, forwardRightColor);
+            RaycastHit2D result = Physics2D.Raycast(start + i * step, dir, rayDistance, platformMask);
             if (result)
             {
                 _forwardRaycastHitsThisFrame_Right = result;
@@ -299,50 +299,50 @@ public partial class EnterKeyRequest : MonoBehaviour
     {
         var start = Vector2.zero;
         var rayInterval = leftRayInterval * (leftRayNum - 1);
-        Vector2 center = Vector2.zero;
-        Vector2 origin;
+        Vector2 step = Vector2.zero;
+        Vector2 dir;
 
         if (orientation == Vector2.up)
         {
             // The side rays point to the player's own left, relative to facing: facing up, left is
             // world left; facing right, it is world up.
-            origin = Vector2.left;
+            dir = Vector2.left;
             start = raycastOrigins.middleLeft;
-            float xposi = start.y - rayInterval / 2;
-            start = new Vector2(start.x, xposi);
-            center = new Vector2(0, leftRayInterval);
+            float yposi = start.y - rayInterval / 2;
+            start = new Vector2(start.x, yposi);
+            step = new Vector2(0, leftRayInterval);
         }
         else if (orientation == Vector2.right)
         {
-            origin = Vector2.up;
+            dir = Vector2.up;
             rayInterval *= leftRayMulti;
             start = raycastOrigins.upCenter;
             float xposi = start.x - rayInterval / 2;
             start = new Vector2(xposi, start.y);
-            center = new Vector2(leftRayInterval * leftRayMulti, 0);
+            step = new Vector2(leftRayInterval * leftRayMulti, 0);
         }
         else if (orientation == Vector2.left)
         {
-            origin = Vector2.down;
+            dir = Vector2.down;
             rayInterval *= leftRayMulti;
             start = raycastOrigins.downCenter;
             float xposi = start.x - rayInterval / 2;
             start = new Vector2(xposi, start.y);
-            center = new Vector2(leftRayInterval * leftRayMulti, 0);
+            step = new Vector2(leftRayInterval * leftRayMulti, 0);
         }
         else
         {
-            origin = Vector2.right;
+            dir = Vector2.right;
             start = raycastOrigins.middleRight;
-            float xposi = start.y - rayInterval / 2;
-            start = new Vector2(start.x, xposi);
-            center = new Vector2(0, leftRayInterval);
+            float yposi = start.y - rayInterval / 2;
+            start = new Vector2(start.x, yposi);
+            step = new Vector2(0, leftRayInterval);
         }
-        origin *= rayDistance;
+        dir *= rayDistance;
         for (int i = 0; i < leftRayNum; i++)
         {
-            DrawRay(start + i * center, origin, leftCenterColor);
-            RaycastHit2D result = Physics2D.Raycast(start + i * center, origin, rayDistance, platformMask);
+            DrawRay(start + i * step, dir, leftCenterColor);
+            RaycastHit2D result = Physics2D.Raycast(start + i * step, dir, rayDistance, platformMask);
             if (result)
             {
                 _leftRaycastHitsThisFrame_Center = result;
@@ -354,50 +354,50 @@ public partial class EnterKeyRequest : MonoBehaviour
     {
         var start = Vector2.zero;
         var rayInterval = rightRayInterval * (rightRayNum - 1);
-        Vector2 center = Vector2.zero;
-        Vector2 origin;
+        Vector2 step = Vector2.zero;
+        Vector2 dir;
 
         if (orientation == Vector2.up)
         {
             // The player's right relative to facing: facing right it points world down, facing
             // left it points world up.
-            origin = Vector2.right;
+            dir = Vector2.right;
             start = raycastOrigins.middleRight;
-            float xposi = start.y - rayInterval / 2;
-            start = new Vector2(start.x, xposi);
-            center = new Vector2(0, rightRayInterval);
+            float yposi = start.y - rayInterval / 2;
+            start = new Vector2(start.x, yposi);
+            step = new Vector2(0, rightRayInterval);
         }
         else if (orientation == Vector2.right)
         {
-            origin = Vector2.down;
+            dir = Vector2.down;
             rayInterval *= rightRayMulti;
             start = raycastOrigins.downCenter;
             float xposi = start.x - rayInterval / 2;
             start = new Vector2(xposi, start.y);
-            center = new Vector2(rightRayInterval * rightRayMulti, 0);
+            step = new Vector2(rightRayInterval * rightRayMulti, 0);
         }
         else if (orientation == Vector2.left)
         {
-            origin = Vector2.up;
+            dir = Vector2.up;
             rayInterval *= rightRayMulti;
             start = raycastOrigins.upCenter;
             float xposi = start.x - rayInterval / 2;
             start = new Vector2(xposi, start.y);
-            center = new Vector2(rightRayInterval * rightRayMulti, 0);
+            step = new Vector2(rightRayInterval * rightRayMulti, 0);
         }
         else
         {
-            origin = Vector2.left;
+            dir = Vector2.left;
             start = raycastOrigins.middleLeft;
-            float xposi = start.y - rayInterval / 2;
-            start = new Vector2(start.x, xposi);
-            center = new Vector2(0, rightRayInterval);
+            float yposi = start.y - rayInterval / 2;
+            start = new Vector2(start.x, yposi);
+            step = new Vector2(0, rightRayInterval);
         }
-        origin *= rayDistance;
+        dir *= rayDistance;
         for (int i = 0; i < rightRayNum; i++)
         {
-            DrawRay(start + i * center, origin, rightCenterColor);
-            RaycastHit2D result = Physics2D.Raycast(start + i * center, origin, rayDistance, platformMask);
+            DrawRay(start + i * step, dir, rightCenterColor);
+            RaycastHit2D result = Physics2D.Raycast(start + i * step, dir, rayDistance, platformMask);
             if (result)
             {
                 _rightRaycastHitsThisFrame_Center = result;
