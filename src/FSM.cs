@@ -23,13 +23,13 @@ public class FSM<T>
     /// <summary>
     /// 初始化状态机的状态字典载入状态
     /// </summary>
-    /// <param name="o"></param>
-    public void Init(T o)
+    /// <param name="owner"></param>
+    public void Init(T owner)
     {
 
         // Only states already added get OnInit. A state added after Init keeps a null fsm, so add
         // every state before calling Init.
-        Owner = o;
+        Owner = owner;
         foreach (FSMBaseState<T> state in stateDic.Values)
         {
             //将状态机传进去

@@ -75,15 +75,15 @@ public class FryPlate : BaseEntity
         ShowHasFood();
         if (entity._EntityType == EntityType.FoodMaterial)
         {
-            var food1 = entity as BaseFoodMaterial;
-            Log.LogMsg("[煎板] 食材入锅: " + food1._FoodMaterialType, LogLevel.Development);
+            var foodMaterial = entity as BaseFoodMaterial;
+            Log.LogMsg("[煎板] 食材入锅: " + foodMaterial._FoodMaterialType, LogLevel.Development);
             // A raw ingredient always starts a new dish parented to the griddle, with the dish
             // sprite hidden so the ingredient shows.
             this.food = ResultFoodManager.Instance.CreateFood(transform);
             food.HideFood();
-            food.AddFoodMaterial(food1);
-            food1.StartCooking();
-            AddBubbleItem((BubbleItemType)food1._FoodMaterialType, food1.GetBubbleImgNameOfState());
+            food.AddFoodMaterial(foodMaterial);
+            foodMaterial.StartCooking();
+            AddBubbleItem((BubbleItemType)foodMaterial._FoodMaterialType, foodMaterial.GetBubbleImgNameOfState());
         }
         else if (entity._EntityType == EntityType.ResultFood)
         {

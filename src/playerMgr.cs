@@ -58,9 +58,9 @@ class playerMgr
         return getPlayer(ty.tyConfig.g_ty_playid);
     }
 
-    public virtual void deletePlayer(basePlayer _basePlayerMap)
+    public virtual void deletePlayer(basePlayer player)
     {
-        deletePlayer(_basePlayerMap._id);
+        deletePlayer(player._id);
     }
 
     public void loop()
