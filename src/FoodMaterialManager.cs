@@ -59,7 +59,7 @@ public class FoodMaterialManager : Singleton<FoodMaterialManager>
     public BaseFoodMaterial RandomCreateFoodMaterial()
     {
         // Random.Range with ints leaves out the top value, so this picks enum values 1 to 5 only.
-        int value = UnityEngine.Random.Range(1, 6);
+        int value = UnityEngine.Random.Range((int)FoodMaterialType.BakeSausage, (int)FoodMaterialType.FryPancake);
         return CreateFoodMaterial((FoodMaterialType)value);
     }
     //生成食材集合的数据(剔除了保底食材)，包括生成一个需要做的食材
