@@ -6,7 +6,7 @@ public partial class PlayerController : MonoBehaviour
     [Range(1, 25f)]
     public float runSpeed = 3;
     /// <summary>
-    /// Not read in the code shown.
+    /// Never read.
     /// </summary>
     private float smoothedMovementFactor = 40f;
     EnterKeyRequest _enterKeyRequest;
