@@ -155,7 +155,7 @@ namespace ty
             }
 
             // Objects without a Renderer are never sent.
-            if (((GameObject)_transform.gameObject).GetComponent<Renderer>() == null)
+            if (_transform.gameObject.GetComponent<Renderer>() == null)
             {
                 return;
             }
@@ -166,7 +166,7 @@ namespace ty
 
                // isrender is true while the renderer's enabled state matches the last sent one, so
                // a toggle forces a send.
-               bool isrender = m_isRender == ((GameObject)_transform.gameObject).GetComponent<Renderer>().enabled;
+               bool isrender = m_isRender == _transform.gameObject.GetComponent<Renderer>().enabled;
                m_sendtime_sync += Time.fixedDeltaTime;
 
                // sendcount counts consecutive checks in which any one of position, rotation or
@@ -222,7 +222,7 @@ m_sendtime_sync >0.11|| !isrender||sendcount<3)
                 m_buffpos = transform.position;
                 m_buffrot = transform.rotation;
                 m_buffscale =  transform.localScale;
-                m_isRender = ((GameObject)_transform.gameObject).GetComponent<Renderer>().enabled;
+                m_isRender = _transform.gameObject.GetComponent<Renderer>().enabled;
                 // The three bools mark which of position, scale and rotation are flagged as
                 // changed, in that order.
                 msgServerRoomSyncObject_ctoc.getMe().sendto_bit(

@@ -56,7 +56,7 @@ namespace ty
             }
 
             NetOutgoingMessage msg = NetBuffMgr.getMe().CreateMessage();
-            msg.Write((int)objid);
+            msg.Write(objid);
             sendToServer_bit(msg);
         }
     }
