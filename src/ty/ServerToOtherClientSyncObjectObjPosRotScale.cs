@@ -156,10 +156,9 @@ namespace ty
                 if (m_sendtime_sync > 0.3)
                 {
                     m_sendtime_sync = 0.0F;
-                    var _cal = 1F;
-                    angdis = _cal;
-                    scaledis = _cal;
-                    posdis = _cal;
+                    angdis = 1F;
+                    scaledis = 1F;
+                    posdis = 1F;
                 }
 
                 // Rotation is always flagged as changed.
