@@ -140,9 +140,9 @@ namespace ty
 
         }
 
-        public void setSycnState(bool cal)
+        public void setSycnState(bool state)
         {
-            m_sycn = cal;
+            m_sycn = state;
         }
 
         int sendcount = 0;

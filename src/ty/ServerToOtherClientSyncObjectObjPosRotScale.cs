@@ -112,8 +112,8 @@ namespace ty
                 SendSyncMessage();
             }
         }
-        public void setSycnState(bool cal) {
-            m_sycn = cal;
+        public void setSycnState(bool state) {
+            m_sycn = state;
         }
         private void SendSyncMessage()
         {
@@ -124,8 +124,8 @@ namespace ty
             }
 
             // Objects without a Renderer never send.
-            Renderer n = transform.gameObject.GetComponent<Renderer>();
-            if (!n)
+            Renderer render = transform.gameObject.GetComponent<Renderer>();
+            if (!render)
             {
                 return;
             }
@@ -134,7 +134,7 @@ namespace ty
             float scaledis = Vector3.Distance(transform.localScale, m_buffscale);
 
             float angdis = Quaternion.Angle(transform.rotation, m_buffrot);
-            bool saemrender = m_isRender == n.enabled;
+            bool samerender = m_isRender == render.enabled;
             m_sendtime_sync += Time.fixedDeltaTime;
             // An unchanged state counts towards the idle limit and keeps the interval due for the
             // next fixed step.
@@ -150,7 +150,7 @@ namespace ty
             
             // After a change, unchanged states are still sent for 60 checks. After that, a send
             // needs a change of transform or visibility, or more than 0.1 s accumulated.
-            if (posdis != 0 || angdis != 0 || scaledis != 0 || m_sendtime_sync > 0.1 || saemrender == false || sendcount < 30 * 2)
+            if (posdis != 0 || angdis != 0 || scaledis != 0 || m_sendtime_sync > 0.1 || samerender == false || sendcount < 30 * 2)
             {
                 // Every 0.3 s the full state is flagged as changed.
                 if (m_sendtime_sync > 0.3)
@@ -166,7 +166,7 @@ namespace ty
                 m_buffpos = transform.position;
                 m_buffrot = transform.rotation;
                 m_buffscale = transform.localScale;
-                m_isRender = n.enabled;
+                m_isRender = render.enabled;
                 // A jump of more than 2 units or a long idle sends interval 0.
                 if (posdis > 2 || sendcount > 30)
                 {
