@@ -368,8 +368,8 @@ namespace ty
             int srcid = Convert.ToInt32((string)jo["srcid"]);
 
             int objid = Convert.ToInt32((string)jo["objid"]);
-            JToken tetempi;
-            if (jo.TryGetValue("x", out tetempi))
+            JToken token;
+            if (jo.TryGetValue("x", out token))
             {
                 _x = Convert.ToDouble((string)jo["x"]);
                 _y = Convert.ToDouble((string)jo["y"]);
@@ -377,7 +377,7 @@ namespace ty
             }
             Vector3 syncPos = new Vector3((float)_x, (float)_y, (float)_z);
             baseSyncObject _baseSyncObject = syncObjectMgr.getMe().getObject(objid);
-            if (jo.TryGetValue("qx", out tetempi))
+            if (jo.TryGetValue("qx", out token))
             {
                 _rx = Convert.ToDouble((string)jo["qx"]);
                 _ry = Convert.ToDouble((string)jo["qy"]);
@@ -386,7 +386,7 @@ namespace ty
 
             }
             Quaternion syncRot = new Quaternion((float)_rx, (float)_ry, (float)_rz, (float)_rw);
-            if (jo.TryGetValue("sx", out tetempi))
+            if (jo.TryGetValue("sx", out token))
             {
                 _sx = Convert.ToDouble((string)jo["sx"]);
                 _sy = Convert.ToDouble((string)jo["sy"]);
