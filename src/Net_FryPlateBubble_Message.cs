@@ -117,12 +117,12 @@ public class msgRoomFryPlateBubbleShowOrHide : baseUserMsg
         bool show = _NetIncomingMessage.ReadBoolean();
         baseSyncObject obj = syncObjectMgr.getMe().getObject(fryplateid);
         if (obj){
-            var bubble = obj.GetComponent<Net_FryPlate>();
+            var fryplate = obj.GetComponent<Net_FryPlate>();
             if (show){
-                bubble.ShowBubble();
+                fryplate.ShowBubble();
             }
             else{
-                bubble.HideBubble();
+                fryplate.HideBubble();
             }
         }
     }
