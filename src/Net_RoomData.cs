@@ -73,7 +73,7 @@ public class Net_RoomData : MonoBehaviour
     {
         // Once two players are stored, every further call is dropped, even an update for an id
         // already present.
-        if (datas.Count >= 2)
+        if (datas.Count >= ty.tyConfig.g_playsize)
         {
             Log.LogMsg("房间数据已有两个！");
             return;
@@ -98,7 +98,7 @@ public class Net_RoomData : MonoBehaviour
 
 
         // Becomes true as soon as both seats are filled; only Clear sets it back to false.
-        if (datas.Count >=2)
+        if (datas.Count >=ty.tyConfig.g_playsize)
         {
             SetDataSuccess = true;
         }
