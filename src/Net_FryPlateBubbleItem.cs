@@ -44,7 +44,7 @@ public class Net_FryPlateBubbleItem : Net_BubbleItem
         image.sprite = Net_BubbleManager.Instance.bubbleSprites.GetSprite(name);
         if (ty.tyConfig.isRoomOwer())
         {
-            StartCoroutine(Send1(name));
+            StartCoroutine(SendSprite(name));
         }
     }
 
@@ -52,7 +52,7 @@ public class Net_FryPlateBubbleItem : Net_BubbleItem
     /// Waits, one frame per loop, until the network object id is assigned as nonzero before
     /// sending.
     /// </summary>
-    public IEnumerator Send1(string name)
+    public IEnumerator SendSprite(string name)
     {
         while (syncobj.m_objectId==0)
         {

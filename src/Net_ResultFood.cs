@@ -316,10 +316,10 @@ public class Net_ResultFood : BaseEntity
         spriteRender.enabled = false;
         if (tyConfig.isRoomOwer())
         {
-            StartCoroutine(Send());
+            StartCoroutine(SendHide());
         }
     }
-    public System.Collections.IEnumerator Send()
+    public System.Collections.IEnumerator SendHide()
     {
         while (syncobj.m_objectId == 0)
         {
@@ -331,10 +331,10 @@ public class Net_ResultFood : BaseEntity
     {
         if (tyConfig.isRoomOwer())
         {
-            StartCoroutine(Send2());
+            StartCoroutine(SendShow());
         }
     }
-    public System.Collections.IEnumerator Send2()
+    public System.Collections.IEnumerator SendShow()
     {
         while (syncobj.m_objectId == 0)
         {
