@@ -73,8 +73,8 @@ public class Net_FoodMaterialManager : Singleton<Net_FoodMaterialManager>
     {
         // Random.Range with int arguments excludes the upper bound, so this yields enum values 1
         // to 5 only.
-        int count = UnityEngine.Random.Range(1, 6);
-        return CreateFoodMaterial((FoodMaterialType)(count));
+        int value = UnityEngine.Random.Range(1, 6);
+        return CreateFoodMaterial((FoodMaterialType)value);
     }
 
     /// <summary>
