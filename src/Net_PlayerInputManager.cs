@@ -143,25 +143,25 @@ public class Net_PlayerInputManager : MonoBehaviour
             return;
         }
 
-        // Angles are unsigned values from 0 to 180, so a and b together decide the sector. Each of
+        // Angles are unsigned values from 0 to 180, so the two together decide the sector. Each of
         // right, up and left takes a 90° wedge, and whatever is left counts as down. An exact
-        // upward diagonal, such as (0.7, 0.7) with b = 45, counts as up.
-        float a = Vector2.Angle(dir, Vector2.right);
-        float b = Vector2.Angle(dir, Vector2.up);
+        // upward diagonal, such as (0.7, 0.7) with angleToUp = 45, counts as up.
+        float angleToRight = Vector2.Angle(dir, Vector2.right);
+        float angleToUp = Vector2.Angle(dir, Vector2.up);
 
         // right
-        if(a < 45){
+        if(angleToRight < 45){
             D__.State.ChangeState(MMInput.ButtonStates.ButtonPressed);
             return;
         }
         // up
-        if(b <= 45){
+        if(angleToUp <= 45){
             W__.State.ChangeState(MMInput.ButtonStates.ButtonPressed);
             return;
         }
 
         // left
-        if(a > 135){
+        if(angleToRight > 135){
             A__.State.ChangeState(MMInput.ButtonStates.ButtonPressed);
             return;
         }
