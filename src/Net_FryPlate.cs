@@ -116,14 +116,14 @@ public class Net_FryPlate : BaseEntity
     {
         if (entity._EntityType == EntityType.Net_ResultFood)
         {
-            var food1= entity as Net_ResultFood;
+            var incomingFood= entity as Net_ResultFood;
             // The incoming food's ingredients are appended to the bubble after merging, so icons
             // already shown stay in place.
-            food1.ResumeCooking();
-            food.Combine(food1);
-            for (int i = 0; i < food1.AllFoodMaterials.Count; i++)
+            incomingFood.ResumeCooking();
+            food.Combine(incomingFood);
+            for (int i = 0; i < incomingFood.AllFoodMaterials.Count; i++)
             {
-                AddBubbleItem((BubbleItemType)food1.AllFoodMaterials[i]._FoodMaterialType, food1.AllFoodMaterials[i].GetBubbleImgNameOfState());
+                AddBubbleItem((BubbleItemType)incomingFood.AllFoodMaterials[i]._FoodMaterialType, incomingFood.AllFoodMaterials[i].GetBubbleImgNameOfState());
             }
         }
     }
