@@ -228,23 +228,23 @@ public class Net_PlayerEntity : BaseEntity
         }
     }
 
-    public void ChangeSilverCoin(int var)
+    public void ChangeSilverCoin(int change)
     {
         Vector3 pos = showGoodsPos.position;
-        Log.LogMsg("[玩家] 银币变化 "+var);
+        Log.LogMsg("[玩家] 银币变化 "+change);
         // Applied locally first on both machines. The host then sends only the delta, so each
         // delta must be applied exactly once on each side.
-        silverCoins += var;
+        silverCoins += change;
 
         if (ty.tyConfig.isRoomOwer())
         {
-            msgServer_Player_ChangeSilverCoins.getMe().Send(syncobj.m_objectId, var);
+            msgServer_Player_ChangeSilverCoins.getMe().Send(syncobj.m_objectId, change);
             
             if (IsHostPlayer())
             {
-                Singleton<TipUIManager>.Instance.Open<SilverTips>().SetTipsText(var,pos);
+                Singleton<TipUIManager>.Instance.Open<SilverTips>().SetTipsText(change,pos);
                 // 花钱
-                if (var < 0)
+                if (change < 0)
                 {
                     Singleton<AudioManager>.Instance.Play("Prefabs/Audio/ReduceSilverCoinAudio");
                 }
@@ -256,9 +256,9 @@ public class Net_PlayerEntity : BaseEntity
         if (IsClientPlayer())
         {
             // 客机在本地显示银币tips
-            Singleton<TipUIManager>.Instance.Open<SilverTips>().SetTipsText(var,pos);
+            Singleton<TipUIManager>.Instance.Open<SilverTips>().SetTipsText(change,pos);
             // 花钱
-            if (var < 0)
+            if (change < 0)
             {
                 Singleton<AudioManager>.Instance.Play("Prefabs/Audio/ReduceSilverCoinAudio");
             }
