@@ -73,7 +73,7 @@ public class Net_FoodMaterialManager : Singleton<Net_FoodMaterialManager>
     {
         // Random.Range with int arguments excludes the upper bound, so this yields enum values 1
         // to 5 only.
-        int value = UnityEngine.Random.Range(1, 6);
+        int value = UnityEngine.Random.Range((int)FoodMaterialType.BakeSausage, (int)FoodMaterialType.FryPancake);
         return CreateFoodMaterial((FoodMaterialType)value);
     }
 

@@ -3,8 +3,8 @@ using UnityEngine.UI;
 using ty;
 /// <summary>
 /// Host side of the plate-bubble fill message: sends an item id and a fill value to the other
-/// peers. No receiving handler for this message type appears alongside it, so it is only the send
-/// half.
+/// peers, where msgRoomFryPlateBubbleItemMaskFillAmount (Net_FryPlateBubble_Message.cs) reads
+/// them.
 /// </summary>
 public class msgServerFryPlateBubbleItemMaskFillAmount : ty.baseServerMsg
 {

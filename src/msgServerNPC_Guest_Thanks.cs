@@ -21,8 +21,8 @@ public class msgServerNPC_Guest_Thanks : baseServerMsg
     }
 
     /// <summary>
-    /// Writes only the guest id. No client handler for this message type is shown, so any reader
-    /// must read exactly one Int32.
+    /// Writes only the guest id, the one Int32 that the client handler msgRoomNPC_Guest_Thanks
+    /// reads.
     /// </summary>
     public void Send(int guestid)
     {
